@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class chooseLanguageButton : BaseButton
+{
+    public GameObject languageButton;
+    public int languageNum;
+
+    protected override void Start()
+    {
+        base.Start();
+    }
+
+    private void Update()
+    {
+    }
+
+    public override void clickAction()
+    {
+        GameData.languageNum = languageNum;
+        GameData.saveAllData();
+        GameObject gameObject = GameObject.Find("AllAnimator");
+        if (gameObject != null)
+        {
+            gameObject.GetComponent<MainMenu>().initStrings();
+        }
+        languageButton.GetComponent<LanguageButton>().clickAction();
+        languageButton.GetComponent<LanguageButton>().updateIcon();
+    }
+
+    protected override bool canClick()
+    {
+        return !GameMaster.pausedGame && !GameMaster.alreadyWon && !GameMaster.playerDead;
+    }
+}

@@ -1,0 +1,23 @@
+using NativeDialogModes;
+using UnityEngine;
+
+public class openHelpButton : BaseButton
+{
+    public GameObject mainMenu;
+
+    protected override void Start()
+    {
+        base.Start();
+    }
+
+    private void Update()
+    {
+    }
+
+    public override void clickAction()
+    {
+        MainMenu component = mainMenu.GetComponent<MainMenu>();
+        component.disableButtons();
+        component.makeHelpWindow();
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class waveButton : BaseButton
+{
+    public bool pluswave = true;
+
+    protected override void Start()
+    {
+        base.Start();
+    }
+
+    private void Update()
+    {
+    }
+
+    public override void clickAction()
+    {
+        if (pluswave)
+        {
+            GameData.currentWave++;
+        }
+        else
+        {
+            GameData.currentWave--;
+        }
+        menuController.GetComponent<MenuController>().updateGui();
+    }
+}
