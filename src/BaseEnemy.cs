@@ -252,6 +252,7 @@ public class BaseEnemy : MonoBehaviour {
 	protected enum ZombieState {
 		Attacking,
 		Walking,
+		Dead,
 		Idle
 	}
 

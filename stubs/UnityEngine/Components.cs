@@ -1,0 +1,369 @@
+// Stand-in for the Unity engine: renderers, text, assets (font, material, sprite, clips), audio,
+// particle systems and legacy animation, as data with Unity's meaning and no drawing or sound.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+
+	public class Material : Object { }
+
+	public class Font : Object {
+		public Material material;
+	}
+
+	public class Sprite : Object { }
+
+	public class AudioClip : Object {
+		public float length;
+	}
+
+	public class Renderer : Component {
+		// Sorting layer names in the order they were first used; a layer's id is its index.
+		static readonly List<string> sortingLayers = new List<string> { "Default" };
+
+		public bool enabled = true;
+		public int sortingOrder;
+		public Material sharedMaterial;
+		public bool castShadows = true;
+		public bool receiveShadows = true;
+		string layerName = "Default";
+
+		public string sortingLayerName {
+			get { return layerName; }
+			set {
+				layerName = value ?? "Default";
+				lock (sortingLayers) {
+					if (!sortingLayers.Contains(layerName)) sortingLayers.Add(layerName);
+				}
+			}
+		}
+
+		public int sortingLayerID {
+			get { lock (sortingLayers) { return sortingLayers.IndexOf(layerName); } }
+			set {
+				lock (sortingLayers) {
+					layerName = value >= 0 && value < sortingLayers.Count ? sortingLayers[value] : "Default";
+				}
+			}
+		}
+
+		// Unity gives each renderer its own copy; here the material is simply the shared one.
+		public Material material {
+			get { return sharedMaterial; }
+			set { sharedMaterial = value; }
+		}
+	}
+
+	public class SpriteRenderer : Renderer {
+		public Sprite sprite;
+		public Color color = Color.white;
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class TrailRenderer : Renderer { }
+
+	public class ParticleSystemRenderer : Renderer { }
+
+	public class LineRenderer : Renderer {
+		public Color startColor = Color.white;
+		public Color endColor = Color.white;
+		public float startWidth = 1f;
+		public float endWidth = 1f;
+		Vector3[] positions = { Vector3.zero, Vector3.forward };
+
+		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+		public Vector3 GetPosition(int index) { return positions[index]; }
+	}
+
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+	public enum TextAlignment { Left, Center, Right }
+
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+
+	[RequireComponent(typeof(MeshRenderer))]
+	public class TextMesh : Component {
+		public string text = "";
+		public Font font;
+		public Color color = Color.white;
+		public float characterSize = 1f;
+		public int fontSize;
+		public FontStyle fontStyle = FontStyle.Normal;
+		public TextAlignment alignment = TextAlignment.Left;
+		public TextAnchor anchor = TextAnchor.UpperLeft;
+		public bool richText = true;
+		public float tabSize = 4f;
+		public float lineSpacing = 1f;
+		public float offsetZ;
+	}
+
+	public class GUIText : Behaviour {
+		public string text = "";
+	}
+
+	public class AudioSource : Behaviour {
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool loop;
+		public bool playOnAwake = true;
+		bool playing;
+		float playStart;
+
+		// Sound runs in real time: a clip that doesn't loop ends after its length.
+		public bool isPlaying {
+			get {
+				if (!playing || clip == null) return false;
+				if (loop) return true;
+				float p = Math.Abs(pitch) > 0.01f ? Math.Abs(pitch) : 0.01f;
+				return Time.realtimeSinceStartup - playStart < clip.length / p;
+			}
+		}
+
+		public void Play() {
+			if (clip == null) return;
+			playing = true;
+			playStart = Time.realtimeSinceStartup;
+		}
+
+		public void Stop() { playing = false; }
+
+		protected internal override void OnEngineAwake() {
+			if (playOnAwake && clip != null && enabled) Play();
+		}
+
+		// Unity plays the clip on a temporary object; here it is only logged for the host.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }
+
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) {
+			Engine.LogSound(clip.name);
+		}
+	}
+
+	[RequireComponent(typeof(ParticleSystemRenderer))]
+	public class ParticleSystem : Component {
+		public float emissionRate = 10f;
+		public float startLifetime = 5f;
+		public float duration = 5f;
+		public bool loop = true;
+		public bool playOnAwake = true;
+		bool playing;
+		float playStart;
+		float stopTime = float.NegativeInfinity;
+
+		// Scaled time: a system that doesn't loop stops emitting after duration.
+		public bool isPlaying {
+			get { return playing && (loop || Time.time - playStart < duration); }
+		}
+
+		// Emitting, or its last particles (startLifetime) are not yet gone.
+		public bool IsAlive() { return IsAlive(true); }
+
+		public bool IsAlive(bool withChildren) {
+			if (!withChildren) return aliveSelf();
+			foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>()) {
+				if (ps.aliveSelf()) return true;
+			}
+			return false;
+		}
+
+		bool aliveSelf() {
+			if (isPlaying) return true;
+			float end = playing ? playStart + duration : stopTime;
+			return Time.time - end < startLifetime;
+		}
+
+		public void Play() { Play(true); }
+
+		public void Play(bool withChildren) {
+			if (!withChildren) {
+				playSelf();
+				return;
+			}
+			foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>()) ps.playSelf();
+		}
+
+		void playSelf() {
+			if (isPlaying) return;
+			playing = true;
+			playStart = Time.time;
+		}
+
+		public void Stop() { Stop(true); }
+
+		public void Stop(bool withChildren) {
+			if (!withChildren) {
+				stopSelf();
+				return;
+			}
+			foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>()) ps.stopSelf();
+		}
+
+		void stopSelf() {
+			if (!playing) return;
+			stopTime = isPlaying ? Time.time : playStart + duration;
+			playing = false;
+		}
+
+		protected internal override void OnEngineAwake() {
+			if (playOnAwake) playSelf();
+		}
+	}
+
+	public class AnimationClip : Object {
+		float clipLength;
+		// Set by Engine.Clip: poses the animated object at a time in seconds.
+		internal Action<GameObject, float> sampler;
+
+		public float length { get { return clipLength; } internal set { clipLength = value; } }
+
+		public void SampleAnimation(GameObject go, float time) {
+			if (sampler != null) sampler(go, time);
+		}
+	}
+
+	// A view of one state of an Animation: the numbers live in the Animation's arrays, so copies
+	// made by Instantiate don't share them.
+	public class AnimationState {
+		readonly Animation anim;
+		readonly int index;
+
+		internal AnimationState(Animation anim, int index) {
+			this.anim = anim;
+			this.index = index;
+		}
+
+		public string name { get { return anim.names[index]; } }
+		public AnimationClip clip { get { return anim.clips[index]; } }
+		public float length { get { return anim.clips[index].length; } }
+		public float time { get { return anim.times[index]; } set { anim.times[index] = value; } }
+		public float speed { get { return anim.speeds[index]; } set { anim.speeds[index] = value; } }
+		public float weight { get { return anim.weights[index]; } set { anim.weights[index] = value; } }
+		public bool enabled { get { return anim.enableds[index]; } set { anim.enableds[index] = value; } }
+
+		public float normalizedTime {
+			get { return length > 0 ? time / length : 0f; }
+			set { time = value * length; }
+		}
+	}
+
+	// Play only marks a state as playing; nothing advances its time by itself (the game's
+	// AnimationExtensions step the time and call Sample).
+	public class Animation : Behaviour {
+		public AnimationClip clip;
+		// One entry per state, in parallel arrays.
+		internal string[] names = new string[0];
+		internal AnimationClip[] clips = new AnimationClip[0];
+		internal float[] times = new float[0];
+		internal float[] speeds = new float[0];
+		internal float[] weights = new float[0];
+		internal bool[] enableds = new bool[0];
+		int lastPlayed = -1;
+
+		public void AddClip(AnimationClip newClip, string newName) {
+			int i = Array.IndexOf(names, newName);
+			if (i < 0) {
+				i = names.Length;
+				int n = i + 1;
+				Array.Resize(ref names, n);
+				Array.Resize(ref clips, n);
+				Array.Resize(ref times, n);
+				Array.Resize(ref speeds, n);
+				Array.Resize(ref weights, n);
+				Array.Resize(ref enableds, n);
+				names[i] = newName;
+				speeds[i] = 1f;
+				weights[i] = 1f;
+			}
+			clips[i] = newClip;
+		}
+
+		public AnimationClip GetClip(string name) {
+			int i = indexOf(name);
+			return i < 0 ? null : clips[i];
+		}
+
+		public AnimationState this[string name] {
+			get {
+				int i = indexOf(name);
+				return i < 0 ? null : new AnimationState(this, i);
+			}
+		}
+
+		// The state by name; the default clip gets a state under its own name when first asked for.
+		int indexOf(string name) {
+			int i = Array.IndexOf(names, name);
+			if (i < 0 && clip != null && clip.name == name) {
+				AddClip(clip, name);
+				i = names.Length - 1;
+			}
+			return i;
+		}
+
+		int defaultIndex() {
+			if (clip == null) return -1;
+			int i = Array.IndexOf(clips, clip);
+			return i >= 0 ? i : indexOf(clip.name);
+		}
+
+		public bool Play() {
+			int i = defaultIndex();
+			return i >= 0 && play(i);
+		}
+
+		public bool Play(string name) {
+			int i = indexOf(name);
+			return i >= 0 && play(i);
+		}
+
+		// Stops (and rewinds) the others; a state already playing keeps its time.
+		bool play(int i) {
+			for (int j = 0; j < names.Length; j++) {
+				if (j != i && enableds[j]) {
+					enableds[j] = false;
+					times[j] = 0f;
+				}
+			}
+			enableds[i] = true;
+			weights[i] = 1f;
+			lastPlayed = i;
+			return true;
+		}
+
+		public void Stop() {
+			for (int j = 0; j < names.Length; j++) {
+				enableds[j] = false;
+				times[j] = 0f;
+			}
+		}
+
+		public void Stop(string name) {
+			int i = indexOf(name);
+			if (i >= 0) {
+				enableds[i] = false;
+				times[i] = 0f;
+			}
+		}
+
+		public bool isPlaying { get { return Array.IndexOf(enableds, true) >= 0; } }
+
+		public bool IsPlaying(string name) {
+			int i = Array.IndexOf(names, name);
+			return i >= 0 && enableds[i];
+		}
+
+		// Poses the object as the last played state (or the default clip's) at its time.
+		public void Sample() {
+			int i = lastPlayed >= 0 ? lastPlayed : defaultIndex();
+			if (i >= 0) sampleAt(i);
+		}
+
+		void sampleAt(int i) {
+			if (clips[i] == null) return;
+			clips[i].SampleAnimation(gameObject, Mathf.Clamp(times[i], 0f, clips[i].length));
+		}
+	}
+}

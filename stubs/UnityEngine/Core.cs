@@ -1,0 +1,388 @@
+// Stand-in for the Unity engine: objects, game objects, components, transforms and coroutines,
+// with Unity's meaning for the members the game's scripts call. The life cycle is run by Engine.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+	public sealed class RequireComponent : Attribute {
+		public Type m_Type0;
+		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+	}
+
+	public class Object {
+		string objectName;
+		internal bool destroyed;
+
+		public virtual string name { get { return objectName; } set { objectName = value; } }
+
+		// A destroyed object compares equal to null, as in Unity.
+		public static bool operator ==(Object a, Object b) {
+			bool aNull = ReferenceEquals(a, null) || a.destroyed;
+			bool bNull = ReferenceEquals(b, null) || b.destroyed;
+			if (aNull || bNull) {
+				return aNull && bNull;
+			}
+			return ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+
+		public static implicit operator bool(Object o) { return o != null; }
+
+		public override bool Equals(object o) { return o is Object && this == (Object)o; }
+
+		public override int GetHashCode() { return base.GetHashCode(); }
+
+		public override string ToString() { return name; }
+
+		public static Object Instantiate(Object original) {
+			return Engine.instantiate(original, false, Vector3.zero, Quaternion.identity);
+		}
+
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
+			return Engine.instantiate(original, true, position, rotation);
+		}
+
+		public static void Destroy(Object obj) { Engine.destroyLater(obj, 0f); }
+
+		public static void Destroy(Object obj, float t) { Engine.destroyLater(obj, t); }
+
+		public static void DontDestroyOnLoad(Object obj) {
+			GameObject go = obj as GameObject;
+			if (go == null && obj is Component) {
+				go = ((Component)obj).gameObject;
+			}
+			if (go != null) {
+				go.transform.root.gameObject.keep = true;
+			}
+		}
+	}
+
+	public sealed class GameObject : Object {
+		internal List<Component> components = new List<Component>();
+		internal bool activeSelfValue = true;
+		internal bool asset;
+		internal bool keep;
+		internal bool awoken;
+		Transform ownTransform;
+
+		public string tag = "Untagged";
+		public int layer;
+
+		public GameObject() : this("New Game Object") { }
+
+		public GameObject(string name) {
+			this.name = name;
+			ownTransform = new Transform();
+			ownTransform.gameObject = this;
+			components.Add(ownTransform);
+			awoken = !Engine.building;
+			Engine.register(this);
+		}
+
+		public GameObject(string name, params Type[] types) : this(name) {
+			foreach (Type t in types) {
+				AddComponent(t);
+			}
+		}
+
+		public Transform transform { get { return ownTransform; } }
+		public GameObject gameObject { get { return this; } }
+		public bool activeSelf { get { return activeSelfValue; } }
+
+		public bool activeInHierarchy {
+			get {
+				for (Transform t = ownTransform; t != null; t = t.parent) {
+					if (!t.gameObject.activeSelfValue) {
+						return false;
+					}
+				}
+				return true;
+			}
+		}
+
+		internal bool isAsset { get { return ownTransform.root.gameObject.asset; } }
+
+		// In the scene, not destroyed and active.
+		internal bool live { get { return !destroyed && activeInHierarchy && !isAsset; } }
+
+		public void SetActive(bool value) { Engine.setActive(this, value); }
+
+		public T AddComponent<T>() where T : Component { return (T)Engine.addComponent(this, typeof(T)); }
+
+		public Component AddComponent(Type t) { return Engine.addComponent(this, t); }
+
+		public Component GetComponent(Type t) {
+			foreach (Component c in components) {
+				if (!c.destroyed && t.IsInstanceOfType(c)) {
+					return c;
+				}
+			}
+			return null;
+		}
+
+		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
+
+		public T[] GetComponents<T>() where T : class {
+			List<T> found = new List<T>();
+			foreach (Component c in components) {
+				if (!c.destroyed && c is T) {
+					found.Add(c as T);
+				}
+			}
+			return found.ToArray();
+		}
+
+		public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class {
+			List<T> found = new List<T>();
+			collect(ownTransform, includeInactive, found);
+			return found.ToArray();
+		}
+
+		static void collect<T>(Transform t, bool includeInactive, List<T> found) where T : class {
+			if (!includeInactive && !t.gameObject.activeInHierarchy) {
+				return;
+			}
+			found.AddRange(t.gameObject.GetComponents<T>());
+			foreach (Transform child in t.children) {
+				collect(child, includeInactive, found);
+			}
+		}
+
+		public T GetComponentInChildren<T>() where T : class {
+			T[] all = GetComponentsInChildren<T>();
+			return all.Length > 0 ? all[0] : null;
+		}
+
+		public void SendMessage(string methodName) { Engine.sendMessage(this, methodName, null, false); }
+
+		public void SendMessage(string methodName, object value) { Engine.sendMessage(this, methodName, value, true); }
+
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
+		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
+		public GUIText guiText { get { return GetComponent<GUIText>(); } }
+
+		public static GameObject Find(string name) { return Engine.FindActive(name); }
+
+		public static GameObject[] FindGameObjectsWithTag(string tag) {
+			List<GameObject> found = new List<GameObject>();
+			foreach (GameObject go in Engine.SceneObjects) {
+				if (go.tag == tag) {
+					found.Add(go);
+				}
+			}
+			return found.ToArray();
+		}
+	}
+
+	public class Component : Object {
+		internal bool awoken;
+
+		public GameObject gameObject { get; internal set; }
+		public Transform transform { get { return gameObject.transform; } }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+
+		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
+		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
+		public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
+		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
+		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
+		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
+
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
+		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
+		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+		public GUIText guiText { get { return GetComponent<GUIText>(); } }
+
+		// Called once when the object first becomes active in the scene, and on each enabling.
+		protected internal virtual void OnEngineAwake() { }
+		protected internal virtual void OnEngineEnable() { }
+	}
+
+	public class Behaviour : Component {
+		internal bool enabledValue = true;
+
+		public bool enabled {
+			get { return enabledValue; }
+			set { Engine.setEnabled(this, value); }
+		}
+	}
+
+	public class MonoBehaviour : Behaviour {
+		internal bool started;
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.startCoroutine(this, routine); }
+
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+
+		public Coroutine StartCoroutine(string methodName, object value) {
+			return Engine.startCoroutine(this, Engine.invoke(this, methodName, value, value != null) as IEnumerator, methodName);
+		}
+
+		public void StopCoroutine(string methodName) { Engine.stopCoroutines(this, methodName, null); }
+
+		public void StopCoroutine(IEnumerator routine) { Engine.stopCoroutines(this, null, routine); }
+
+		public void StopAllCoroutines() { Engine.stopCoroutines(this, null, null); }
+
+		public static void print(object message) { Debug.Log(message); }
+	}
+
+	public class Transform : Component, IEnumerable {
+		internal Transform parentValue;
+		internal List<Transform> children = new List<Transform>();
+
+		public Vector3 localPosition = Vector3.zero;
+		public Quaternion localRotation = Quaternion.identity;
+		public Vector3 localScale = Vector3.one;
+
+		public Transform parent {
+			get { return parentValue; }
+			set { SetParent(value, true); }
+		}
+
+		public void SetParent(Transform p) { SetParent(p, true); }
+
+		// Keeps the world position, rotation and scale unless told otherwise, as Unity does.
+		public void SetParent(Transform p, bool worldPositionStays) {
+			Vector3 pos = position;
+			Quaternion rot = rotation;
+			Vector3 scale = lossyScale;
+			if (parentValue != null) {
+				parentValue.children.Remove(this);
+			}
+			parentValue = p;
+			if (p != null) {
+				p.children.Add(this);
+			}
+			if (worldPositionStays) {
+				position = pos;
+				rotation = rot;
+				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				localScale = new Vector3(divide(scale.x, ps.x), divide(scale.y, ps.y), divide(scale.z, ps.z));
+			}
+		}
+
+		static float divide(float a, float b) { return b == 0f ? a : a / b; }
+
+		public Transform root {
+			get {
+				Transform t = this;
+				while (t.parentValue != null) {
+					t = t.parentValue;
+				}
+				return t;
+			}
+		}
+
+		public Vector3 lossyScale {
+			get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); }
+		}
+
+		public Vector3 position {
+			get { return parentValue == null ? localPosition : parentValue.TransformPoint(localPosition); }
+			set { localPosition = parentValue == null ? value : parentValue.InverseTransformPoint(value); }
+		}
+
+		public Quaternion rotation {
+			get { return parentValue == null ? localRotation : parentValue.rotation * localRotation; }
+			set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
+		}
+
+		public Vector3 eulerAngles {
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler(value); }
+		}
+
+		public Vector3 localEulerAngles {
+			get { return localRotation.eulerAngles; }
+			set { localRotation = Quaternion.Euler(value); }
+		}
+
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+		public Vector3 TransformPoint(Vector3 p) {
+			return position + rotation * Vector3.Scale(lossyScale, p);
+		}
+
+		public Vector3 InverseTransformPoint(Vector3 p) {
+			Vector3 d = Quaternion.Inverse(rotation) * (p - position);
+			Vector3 s = lossyScale;
+			return new Vector3(divide(d.x, s.x), divide(d.y, s.y), divide(d.z, s.z));
+		}
+
+		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
+
+		public void Rotate(Vector3 eulers) { Rotate(eulers.x, eulers.y, eulers.z); }
+
+		// Moves along the object's own axes, as Unity's Translate in self space.
+		public void Translate(Vector3 v) { position = position + rotation * v; }
+
+		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+
+		public Transform Find(string path) {
+			Transform t = this;
+			foreach (string part in path.Split('/')) {
+				Transform next = null;
+				foreach (Transform child in t.children) {
+					if (child.gameObject.name == part) {
+						next = child;
+						break;
+					}
+				}
+				if (next == null) {
+					return null;
+				}
+				t = next;
+			}
+			return t;
+		}
+
+		public Transform FindChild(string path) { return Find(path); }
+
+		public Transform GetChild(int index) { return children[index]; }
+
+		public int childCount { get { return children.Count; } }
+
+		public bool IsChildOf(Transform p) {
+			for (Transform t = this; t != null; t = t.parentValue) {
+				if (t == p) {
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+	}
+
+	public class YieldInstruction { }
+
+	public sealed class WaitForSeconds : YieldInstruction {
+		internal float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+	public sealed class Coroutine : YieldInstruction {
+		internal MonoBehaviour owner;
+		internal string methodName;
+		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal object waitFor;
+		internal float resumeAt;
+		internal bool done;
+	}
+}
