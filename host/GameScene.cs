@@ -49,7 +49,6 @@ public static partial class Scenes {
 		shield.AddComponent<Animator>();
 
 		GameObject cannon = obj("Cannon", null, 0, -3.5f, -0.1f);
-		cannon.transform.rotation = Quaternion.Euler(0, 0, 90);
 		cannon.AddComponent<SpriteRenderer>().sprite = sprite("PistolCannon");
 		ControlCannon control = cannon.AddComponent<ControlCannon>();
 		control.smoothRotation = 10;
@@ -57,6 +56,8 @@ public static partial class Scenes {
 		GameObject cannonEnd = obj("CannonEnd", cannon, 0.6f, 0);
 		cannonEnd.AddComponent<SpriteRenderer>();
 		obj("ShootingHalo", cannonEnd, 0.1f, 0).AddComponent<SpriteRenderer>();
+		// Turned up after its children are made, so they keep its axes.
+		cannon.transform.rotation = Quaternion.Euler(0, 0, 90);
 		gm.playerCannon = cannon;
 
 		gameHud(gm);
@@ -108,9 +109,9 @@ public static partial class Scenes {
 		GameObject[] turrets = new GameObject[3];
 		for (int i = 0; i < 3; i++) {
 			GameObject t = obj("Turret" + (i + 1), null, xs[i], ys[i], -0.2f);
-			t.transform.rotation = Quaternion.Euler(0, 0, 90);
 			t.AddComponent<SpriteRenderer>().sprite = sprite("Turret");
 			obj("TurretEnd", t, 0.35f, 0);
+			t.transform.rotation = Quaternion.Euler(0, 0, 90);
 			AutoTurret at = t.AddComponent<AutoTurret>();
 			at.bulletPrefab = bullet;
 			at.shotSound = shot;
@@ -226,7 +227,7 @@ public static partial class Scenes {
 		int[] money = { 2, 5, 4, 4 };
 		float[] power = { 1, 2, 1, 3 };
 		float[] attackTime = { 1, 2, 2.5f, 1 };
-		float[] speed = { 1.5f, 0.8f, 1.2f, 3 };
+		float[] speed = { 1.5f, 2.4f, 1.2f, 3 };
 		float[] mass = { 1, 3, 1, 1 };
 		float[] radius = { 0.25f, 0.4f, 0.25f, 0.22f };
 		float grow = 1 + tier;

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using GoogleMobileAds.Common;
 using UnityEngine;
 
 /// <summary>
@@ -34,9 +35,12 @@ public static class Program {
 			try {
 				Console.Write(run(line));
 			} catch (Exception e) {
-				// A script fault is logged and the player goes on, as Unity does.
-				Console.WriteLine("error: " + e);
+				// A bad argument; script faults are logged by the engine.
+				Console.WriteLine("error: " + e.Message);
 			}
+		}
+		if (Engine.QuitRequested) {
+			Console.WriteLine("application quit (interstitials shown " + DummyClient.interstitialsShown + ")");
 		}
 		PlayerPrefs.Save();
 	}
@@ -77,6 +81,7 @@ public static class Program {
 	public static string Show() {
 		StringBuilder s = new StringBuilder();
 		s.Append("scene " + Engine.SceneName + "\n");
+		StringBuilder state = new StringBuilder();
 		StringBuilder disabled = new StringBuilder();
 		foreach (GameObject go in Engine.SceneObjects) {
 			string path = Engine.PathOf(go);
@@ -94,34 +99,35 @@ public static class Program {
 			BaseEnemy enemy = go.GetComponent<BaseEnemy>();
 			if (enemy != null) {
 				Vector3 p = go.transform.position;
-				s.Append(string.Format(inv, "enemy {0} at ({1:0.00}, {2:0.00}) health {3:0.#}/{4:0.#}\n", path, p.x, p.y, enemy.health, enemy.maxHealth));
+				state.Append(string.Format(inv, "enemy {0} at ({1:0.00}, {2:0.00}) health {3:0.#}/{4:0.#}\n", path, p.x, p.y, enemy.health, enemy.maxHealth));
 			}
 			TowerHurt tower = go.GetComponent<TowerHurt>();
 			if (tower != null) {
-				s.Append(string.Format(inv, "tower health {0:0.#}/{1:0.#}\n", tower.health, tower.maxHealth));
+				state.Append(string.Format(inv, "tower health {0:0.#}/{1:0.#}\n", tower.health, tower.maxHealth));
 			}
 			if (go.GetComponent<GameMaster>() != null) {
-				s.Append("match money " + GameMaster.gameMoney + "\n");
+				state.Append("match money " + GameMaster.gameMoney + "\n");
 			}
 			FadeScript fade = go.GetComponent<FadeScript>();
 			if (fade != null) {
-				s.Append(string.Format(inv, "fade {0}: alpha {1:0.00}{2}\n", path, fade.overlayColor.a, fade.doingFade ? ", fading" : ""));
+				state.Append(string.Format(inv, "fade {0}: alpha {1:0.00}{2}\n", path, fade.overlayColor.a, fade.doingFade ? ", fading" : ""));
 			}
 			LanguageButton lang = go.GetComponent<LanguageButton>();
 			if (lang != null) {
-				s.Append("language icon " + lang.iconDrawing.GetComponent<SpriteRenderer>().sprite.name + "\n");
+				state.Append("language icon " + lang.iconDrawing.GetComponent<SpriteRenderer>().sprite.name + (lang.languagesOpen ? ", picker open" : "") + "\n");
 			}
 			MusicButton music = go.GetComponent<MusicButton>();
 			if (music != null) {
-				s.Append("music cross " + (music.crossSprite.activeSelf ? "shown" : "hidden") + "\n");
+				state.Append("music cross " + (music.crossSprite.activeSelf ? "shown" : "hidden") + "\n");
 			}
 		}
+		s.Append(state);
 		if (disabled.Length > 0) {
 			s.Append("disabled:" + disabled + "\n");
 		}
 		s.Append("money " + GameData.gameMoney + "\n");
 		s.Append(string.Format(inv, "paused {0}, timeScale {1:0.##}\n", GameMaster.pausedGame ? "yes" : "no", Time.timeScale));
-		s.Append("banner " + (AdsManager.bannerView == null ? "none" : AdsManager.bannerView.shown ? "shown" : "hidden") + "\n");
+		s.Append("banner " + DummyClient.bannerState() + ", interstitials shown " + DummyClient.interstitialsShown + "\n");
 		BackgroundMusic bg = BackgroundMusic.Instance;
 		AudioSource source = bg != null ? bg.GetComponent<AudioSource>() : null;
 		if (source != null) {

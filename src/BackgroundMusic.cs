@@ -42,8 +42,8 @@ public class BackgroundMusic : MonoBehaviour {
 
   static public void playMusic(){
     // Does nothing while music is already playing, so calling it on every menu load does not
-    // restart the track.
-    if(audioSource != null && !audioSource.isPlaying){
+    // restart the track, nor while the music setting has it off.
+    if(audioSource != null && !audioSource.isPlaying && volume > 0){
       volumeGoal = volume;
       audioSource.Play();
     }

@@ -210,6 +210,8 @@ public static class GameData {
 		saveAllData();
 		applyMusic();
 		if(musicEnabled) {
+			// Also back up if it is still fading out: playMusic leaves a playing source alone.
+			BackgroundMusic.volumeGoal = BackgroundMusic.volume;
 			BackgroundMusic.playMusic();
 		}
 	}

@@ -68,6 +68,7 @@ public class StartMenuTests {
 		Assert.Equal(GameData.getProperty(0, 0).ToString("0.##"), World.Text(Props + "0/Value"));
 		Assert.Equal("1234$", World.Find("ScoreTextMenu").GetComponent<GUIText>().text);
 		Assert.True(AdsManager.bannerView.IsShowing);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -108,10 +109,12 @@ public class StartMenuTests {
 		Assert.False(active("AllAnimator/PropertyDescription"));
 		Assert.False(enabled("AllAnimator/UpgradeButton"));
 		// The flamethrower has three properties.
+		GameData.gameMoney = 100000;
 		GameData.buyWeapon(5);
 		World.Click("AllAnimator/Weapons/Flamethrower");
 		Assert.True(active(Props + "2"));
 		Assert.False(active(Props + "3"));
+		Assert.Empty(Engine.Errors);
 	}
 
 	// Job 3: an upgrade is paid, levels up and is saved; at the top the button is disabled.
@@ -137,6 +140,7 @@ public class StartMenuTests {
 		Assert.Equal("Max", World.Text(Props + "0/Price"));
 		Assert.DoesNotContain("Next level", World.Text("AllAnimator/PropertyDescription"));
 		Assert.False(enabled("AllAnimator/UpgradeButton"));
+		Assert.Empty(Engine.Errors);
 	}
 
 	// Job 4: a weapon and the turrets are paid, owned, saved and then show their properties.
@@ -159,19 +163,19 @@ public class StartMenuTests {
 		Assert.True(GameData.boughtWeapon(3));
 		Assert.True(GameData.getHouseProperty(1, 0) > 0);
 		Assert.Equal(left, money());
+		Assert.Empty(Engine.Errors);
 	}
 
 	// Job 5: no money: the window disables the shop; Close enables it, To Market leaves.
 	[Fact]
 	public void NotEnoughMoneyWindowClosesOrGoesToMarket() {
 		open(0);
-		World.Click("AllAnimator/Weapons/Uzi");
-		World.Click(Buy);
+		World.Click(Props + "0");
+		World.Click("AllAnimator/UpgradeButton");
 		Engine.Wait(0.5f);
 		Assert.Equal("Not enough money!", World.Text(Window + "Header"));
 		Assert.Equal("To Market", World.Text(Window + "MarketText"));
 		Assert.False(controlsEnabled());
-		Assert.False(enabled(Buy));
 		// Escape is blocked while the window is open.
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Wait(1.5f);
@@ -180,8 +184,11 @@ public class StartMenuTests {
 		Engine.Wait(0.5f);
 		Assert.False(active("ShopWindow(Clone)"));
 		Assert.True(controlsEnabled());
+		Assert.Equal(0, money());
+		World.Click("AllAnimator/Weapons/Uzi");
 		World.Click(Buy);
 		Engine.Wait(0.5f);
+		Assert.False(enabled(Buy));
 		World.Click(Window + "MarketButton");
 		Engine.Wait(1.5f);
 		Assert.Equal("Market", Engine.SceneName);
@@ -199,6 +206,7 @@ public class StartMenuTests {
 		World.Click(Window + "CloseButton");
 		Engine.Wait(0.5f);
 		Assert.True(enabled("AllAnimator/MoneyButton"));
+		Assert.Empty(Engine.Errors);
 	}
 
 	// Job 7: reset shows a new player's progress; the debug buttons change money and wave.
@@ -226,6 +234,7 @@ public class StartMenuTests {
 		World.Click("AllAnimator/WaveDown");
 		Assert.Equal("2", World.Text("AllAnimator/LevelNum"));
 		Assert.Equal(1, GameData.currentWave);
+		Assert.Empty(Engine.Errors);
 	}
 
 	// Job 8: Go fades into the match; Escape fades back to the title screen.

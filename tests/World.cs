@@ -27,6 +27,9 @@ public static class World {
 		OpenIABManager.firstTime = true;
 		OpenIABManager._processingPayment = false;
 		GameMaster.pausedGame = GameMaster.playerDead = GameMaster.alreadyWon = GameMaster.doubleMoney = false;
+		GoogleMobileAds.Common.DummyClient.resetForTest();
+		FB.resetForTest();
+		OnePF.OpenIAB.resetForTest();
 		Scenes.RegisterAll();
 		GameData.readAllData();
 	}
