@@ -20,6 +20,7 @@ public static class GameData {
 	public static int currentWeapon = 0;
 	public static int gameCounter = 0; // games played on gameCounterDate
 	public static DateTime gameCounterDate = DateTime.MinValue;
+	static int savedGameCounter; // gameCounter as last read or saved, before this match
 	public const int amountRush = 5; // every amountRush-th game is a rush round
 
 	// Share reward, once a day
@@ -196,11 +197,11 @@ public static class GameData {
 		return a.Date == b.Date;
 	}
 
-	// Counts today's games: a match finished on another day than the count's starts it again at
-	// 1. The caller saves (saveAllData), the day with it.
+	// Counts today's games: a match finished on another day than the count's starts it again
+	// from that match (1 if it counted, else 0). The caller saves (saveAllData), the day with it.
 	public static void checkGameCounter() {
 		if(!sameDay(DateTime.Today, gameCounterDate)) {
-			gameCounter = 1;
+			gameCounter -= savedGameCounter;
 			gameCounterDate = DateTime.Today;
 		}
 	}
@@ -238,7 +239,7 @@ public static class GameData {
 		gameMoney = PlayerPrefs.GetInt("gameMoney", 0);
 		currentWave = PlayerPrefs.GetInt("currentWave", 0);
 		currentWeapon = PlayerPrefs.GetInt("currentWeapon", 0);
-		gameCounter = PlayerPrefs.GetInt("gameCounter", 0);
+		gameCounter = savedGameCounter = PlayerPrefs.GetInt("gameCounter", 0);
 		gameCounterDate = getDate("gameCounterDate");
 		facebookDate = getDate("facebookDate");
 		hasSeenInst = getBool("hasSeenInst", false);
@@ -271,7 +272,7 @@ public static class GameData {
 		PlayerPrefs.SetInt("gameMoney", gameMoney);
 		PlayerPrefs.SetInt("currentWave", currentWave);
 		PlayerPrefs.SetInt("currentWeapon", currentWeapon);
-		PlayerPrefs.SetInt("gameCounter", gameCounter);
+		PlayerPrefs.SetInt("gameCounter", savedGameCounter = gameCounter);
 		PlayerPrefs.SetString("gameCounterDate", gameCounterDate.Ticks.ToString());
 		PlayerPrefs.SetString("facebookDate", facebookDate.Ticks.ToString());
 		setBool("hasSeenInst", hasSeenInst);
