@@ -12,9 +12,7 @@ public static class FB {
 	static bool initialized, loggedIn;
 	static int lastId;
 
-	public static bool IsInitialized { get { return initialized; } }
 	public static bool IsLoggedIn { get { return loggedIn; } }
-	public static string UserId { get { return loggedIn ? localUser : ""; } }
 
 	// Tests: not initialised, logged out.
 	public static void resetForTest() {

@@ -1,6 +1,6 @@
 // Stand-in for the in-app billing plug-in: no store. Billing is supported, the inventory holds
 // nothing paid and every purchase is answered unpaid. Only a test's own call (payForTest,
-// pendingForTest, billingSupportedForTest) changes that. Events fire at once, from the call.
+// billingSupportedForTest) changes that. Events fire at once, from the call.
 using System.Collections.Generic;
 
 namespace OnePF {
@@ -10,16 +10,10 @@ namespace OnePF {
 		// Paid purchases not yet consumed.
 		static List<Purchase> owned = new List<Purchase>();
 		static Dictionary<string, string> storeSkus = new Dictionary<string, string>();
-		static int lastOrder;
 
 		// Tests only: purchases are paid (purchase and consume succeed) or answered unpaid.
 		public static void payForTest(bool pay) {
 			paid = pay;
-		}
-
-		// Tests only: a paid purchase left unconsumed, found by the next queryInventory.
-		public static void pendingForTest(string sku) {
-			owned.Add(newPurchase(sku, ""));
 		}
 
 		// Tests only: billing supported or not on this device.
@@ -33,7 +27,6 @@ namespace OnePF {
 			paid = false;
 			owned.Clear();
 			storeSkus.Clear();
-			lastOrder = 0;
 			OpenIABEventManager.clearForTest();
 		}
 
@@ -68,7 +61,7 @@ namespace OnePF {
 				OpenIABEventManager.firePurchaseFailed(6, "Purchase failed: the payment was not made");
 				return;
 			}
-			Purchase purchase = newPurchase(sku, developerPayload);
+			Purchase purchase = new Purchase(sku, developerPayload);
 			owned.Add(purchase);
 			OpenIABEventManager.firePurchaseSucceeded(purchase);
 		}
@@ -79,11 +72,6 @@ namespace OnePF {
 			} else {
 				OpenIABEventManager.fireConsumePurchaseFailed("Item not owned");
 			}
-		}
-
-		static Purchase newPurchase(string sku, string developerPayload) {
-			lastOrder++;
-			return new Purchase(sku, developerPayload, "order." + lastOrder);
 		}
 	}
 
@@ -114,12 +102,9 @@ namespace OnePF {
 	public class Purchase {
 		public string Sku { get; private set; }
 		public string DeveloperPayload { get; private set; }
-		public string OrderId { get; private set; }
-
-		public Purchase(string sku, string developerPayload, string orderId) {
+		public Purchase(string sku, string developerPayload) {
 			Sku = sku;
 			DeveloperPayload = developerPayload;
-			OrderId = orderId;
 		}
 	}
 }

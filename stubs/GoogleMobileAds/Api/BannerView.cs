@@ -19,7 +19,6 @@ namespace GoogleMobileAds.Api {
 		}
 
 		// Host and tests: whether this banner is on screen (loaded, shown, not destroyed).
-		public bool shown { get { return client.onScreen; } }
 		public bool IsShowing { get { return client.onScreen; } }
 
 		public void LoadAd(AdRequest request) { client.LoadAd(request); }

@@ -10,7 +10,6 @@ namespace GoogleMobileAds.Common {
 		static List<DummyClient> banners = new List<DummyClient>();
 		// Host and tests: interstitials shown since the last reset.
 		public static int interstitialsShown;
-		static bool failLoads;
 
 		IAdListener listener;
 		bool isBanner, loaded, visible;
@@ -35,15 +34,9 @@ namespace GoogleMobileAds.Common {
 			return banners.Count == 0 ? "none" : bannerShown ? "shown" : "hidden";
 		}
 
-		// Tests: make every following load fail (AdFailedToLoad), or serve again.
-		public static void failLoadsForTest(bool fail) {
-			failLoads = fail;
-		}
-
 		public static void resetForTest() {
 			banners.Clear();
 			interstitialsShown = 0;
-			failLoads = false;
 		}
 
 		public void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position) {
@@ -57,10 +50,6 @@ namespace GoogleMobileAds.Common {
 
 		// A loaded banner appears at once, as the network's banners do.
 		public void LoadAd(AdRequest request) {
-			if(failLoads) {
-				listener.FireAdFailedToLoad("No fill");
-				return;
-			}
 			loaded = true;
 			if(isBanner && !banners.Contains(this)) {
 				banners.Add(this);
