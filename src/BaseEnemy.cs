@@ -228,6 +228,7 @@ public class BaseEnemy : MonoBehaviour {
 		Destroy(greenBar);
 		Destroy(redBar);
 		isDead = true;
+		state = ZombieState.Dead;
 		Destroy(this.gameObject);
 	}
 
