@@ -91,6 +91,10 @@ public static class Program {
 			if (mesh != null && !shadow && !string.IsNullOrEmpty(mesh.text)) {
 				s.Append("  " + path + ": \"" + mesh.text.Replace("\n", "\\n") + "\"\n");
 			}
+			GUIText gui = go.GetComponent<GUIText>();
+			if (gui != null && !string.IsNullOrEmpty(gui.text)) {
+				s.Append("  " + path + ": \"" + gui.text + "\"\n");
+			}
 			BaseButton b = go.GetComponent<BaseButton>();
 			RadialButton r = go.GetComponent<RadialButton>();
 			if ((b != null && !b.isEnabled) || (r != null && !r.isEnabled)) {
