@@ -98,23 +98,27 @@ public static class GameData {
 	};
 	static int[,] houseLevels = new int[2, numHouseProperties];
 
-	public static float getProperty(int w, int p) {
-		return weaponValues[w][p][weaponLevels[w, p]];
+	// Shared by the weapon and house tables: the value up levels above the current one (capped
+	// at the top level), whether the top is reached, and the price of the next level (-1 at max).
+	static float valueAt(float[][][] values, int[,] levels, int a, int p, int up) {
+		return values[a][p][Math.Min(levels[a, p] + up, values[a][p].Length - 1)];
 	}
 
-	// The value at the next level (the current one at max level).
-	public static float nextLevelProperty(int w, int p) {
-		return weaponValues[w][p][Math.Min(weaponLevels[w, p] + 1, weaponValues[w][p].Length - 1)];
+	static bool isMax(float[][][] values, int[,] levels, int a, int p) {
+		return levels[a, p] >= values[a][p].Length - 1;
 	}
 
-	public static bool isMaxLevelProperty(int w, int p) {
-		return weaponLevels[w, p] >= weaponValues[w][p].Length - 1;
+	static int priceAt(float[][][] values, int[][][] prices, int[,] levels, int a, int p) {
+		return isMax(values, levels, a, p) ? -1 : prices[a][p][levels[a, p]];
 	}
 
-	// Price of the next level, -1 at max level.
-	public static int getPrice(int w, int p) {
-		return isMaxLevelProperty(w, p) ? -1 : weaponPrices[w][p][weaponLevels[w, p]];
-	}
+	public static float getProperty(int w, int p) { return valueAt(weaponValues, weaponLevels, w, p, 0); }
+
+	public static float nextLevelProperty(int w, int p) { return valueAt(weaponValues, weaponLevels, w, p, 1); }
+
+	public static bool isMaxLevelProperty(int w, int p) { return isMax(weaponValues, weaponLevels, w, p); }
+
+	public static int getPrice(int w, int p) { return priceAt(weaponValues, weaponPrices, weaponLevels, w, p); }
 
 	public static bool canBuy(int w, int p) {
 		return !isMaxLevelProperty(w, p) && gameMoney >= getPrice(w, p);
@@ -145,21 +149,13 @@ public static class GameData {
 		}
 	}
 
-	public static float getHouseProperty(int h, int p) {
-		return houseValues[h][p][houseLevels[h, p]];
-	}
+	public static float getHouseProperty(int h, int p) { return valueAt(houseValues, houseLevels, h, p, 0); }
 
-	public static float nextLevelHouseProperty(int h, int p) {
-		return houseValues[h][p][Math.Min(houseLevels[h, p] + 1, houseValues[h][p].Length - 1)];
-	}
+	public static float nextLevelHouseProperty(int h, int p) { return valueAt(houseValues, houseLevels, h, p, 1); }
 
-	public static bool isMaxLevelHouseProperty(int h, int p) {
-		return houseLevels[h, p] >= houseValues[h][p].Length - 1;
-	}
+	public static bool isMaxLevelHouseProperty(int h, int p) { return isMax(houseValues, houseLevels, h, p); }
 
-	public static int getHousePrice(int h, int p) {
-		return isMaxLevelHouseProperty(h, p) ? -1 : housePrices[h][p][houseLevels[h, p]];
-	}
+	public static int getHousePrice(int h, int p) { return priceAt(houseValues, housePrices, houseLevels, h, p); }
 
 	public static bool canBuyHouse(int h, int p) {
 		return !isMaxLevelHouseProperty(h, p) && gameMoney >= getHousePrice(h, p);

@@ -32,25 +32,13 @@ namespace UnityEngine {
 			get { return layerName; }
 			set {
 				layerName = value ?? "Default";
-				lock (sortingLayers) {
-					if (!sortingLayers.Contains(layerName)) sortingLayers.Add(layerName);
-				}
+				if (!sortingLayers.Contains(layerName)) sortingLayers.Add(layerName);
 			}
 		}
 
 		public int sortingLayerID {
-			get { lock (sortingLayers) { return sortingLayers.IndexOf(layerName); } }
-			set {
-				lock (sortingLayers) {
-					layerName = value >= 0 && value < sortingLayers.Count ? sortingLayers[value] : "Default";
-				}
-			}
-		}
-
-		// Unity gives each renderer its own copy; here the material is simply the shared one.
-		public Material material {
-			get { return sharedMaterial; }
-			set { sharedMaterial = value; }
+			get { return sortingLayers.IndexOf(layerName); }
+			set { layerName = value >= 0 && value < sortingLayers.Count ? sortingLayers[value] : "Default"; }
 		}
 	}
 
@@ -75,7 +63,6 @@ namespace UnityEngine {
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public Vector3 GetPosition(int index) { return positions[index]; }
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
@@ -214,15 +201,10 @@ namespace UnityEngine {
 	}
 
 	public class AnimationClip : Object {
-		float clipLength;
 		// Set by Engine.Clip: poses the animated object at a time in seconds.
 		internal Action<GameObject, float> sampler;
 
-		public float length { get { return clipLength; } internal set { clipLength = value; } }
-
-		public void SampleAnimation(GameObject go, float time) {
-			if (sampler != null) sampler(go, time);
-		}
+		public float length { get; internal set; }
 	}
 
 	// A view of one state of an Animation: the numbers live in the Animation's arrays, so copies
@@ -237,21 +219,13 @@ namespace UnityEngine {
 		}
 
 		public string name { get { return anim.names[index]; } }
-		public AnimationClip clip { get { return anim.clips[index]; } }
 		public float length { get { return anim.clips[index].length; } }
 		public float time { get { return anim.times[index]; } set { anim.times[index] = value; } }
 		public float speed { get { return anim.speeds[index]; } set { anim.speeds[index] = value; } }
-		public float weight { get { return anim.weights[index]; } set { anim.weights[index] = value; } }
-		public bool enabled { get { return anim.enableds[index]; } set { anim.enableds[index] = value; } }
-
-		public float normalizedTime {
-			get { return length > 0 ? time / length : 0f; }
-			set { time = value * length; }
-		}
 	}
 
-	// Play only marks a state as playing; nothing advances its time by itself (the game's
-	// AnimationExtensions step the time and call Sample).
+	// Play only chooses the state that Sample poses; nothing advances its time by itself (the
+	// game's AnimationExtensions step the time and call Sample).
 	public class Animation : Behaviour {
 		public AnimationClip clip;
 		// One entry per state, in parallel arrays.
@@ -259,111 +233,46 @@ namespace UnityEngine {
 		internal AnimationClip[] clips = new AnimationClip[0];
 		internal float[] times = new float[0];
 		internal float[] speeds = new float[0];
-		internal float[] weights = new float[0];
-		internal bool[] enableds = new bool[0];
 		int lastPlayed = -1;
 
 		public void AddClip(AnimationClip newClip, string newName) {
 			int i = Array.IndexOf(names, newName);
 			if (i < 0) {
 				i = names.Length;
-				int n = i + 1;
-				Array.Resize(ref names, n);
-				Array.Resize(ref clips, n);
-				Array.Resize(ref times, n);
-				Array.Resize(ref speeds, n);
-				Array.Resize(ref weights, n);
-				Array.Resize(ref enableds, n);
+				Array.Resize(ref names, i + 1);
+				Array.Resize(ref clips, i + 1);
+				Array.Resize(ref times, i + 1);
+				Array.Resize(ref speeds, i + 1);
 				names[i] = newName;
 				speeds[i] = 1f;
-				weights[i] = 1f;
 			}
 			clips[i] = newClip;
 		}
 
-		public AnimationClip GetClip(string name) {
-			int i = indexOf(name);
-			return i < 0 ? null : clips[i];
-		}
-
 		public AnimationState this[string name] {
 			get {
-				int i = indexOf(name);
+				int i = Array.IndexOf(names, name);
 				return i < 0 ? null : new AnimationState(this, i);
 			}
 		}
 
-		// The state by name; the default clip gets a state under its own name when first asked for.
-		int indexOf(string name) {
-			int i = Array.IndexOf(names, name);
-			if (i < 0 && clip != null && clip.name == name) {
-				AddClip(clip, name);
-				i = names.Length - 1;
-			}
-			return i;
+		public void Play(string name) {
+			lastPlayed = Array.IndexOf(names, name);
 		}
 
-		int defaultIndex() {
-			if (clip == null) return -1;
-			int i = Array.IndexOf(clips, clip);
-			return i >= 0 ? i : indexOf(clip.name);
-		}
-
-		public bool Play() {
-			int i = defaultIndex();
-			return i >= 0 && play(i);
-		}
-
-		public bool Play(string name) {
-			int i = indexOf(name);
-			return i >= 0 && play(i);
-		}
-
-		// Stops (and rewinds) the others; a state already playing keeps its time.
-		bool play(int i) {
-			for (int j = 0; j < names.Length; j++) {
-				if (j != i && enableds[j]) {
-					enableds[j] = false;
-					times[j] = 0f;
-				}
-			}
-			enableds[i] = true;
-			weights[i] = 1f;
-			lastPlayed = i;
-			return true;
-		}
-
-		public void Stop() {
-			for (int j = 0; j < names.Length; j++) {
-				enableds[j] = false;
-				times[j] = 0f;
-			}
-		}
-
+		// Rewinds the state.
 		public void Stop(string name) {
-			int i = indexOf(name);
+			int i = Array.IndexOf(names, name);
 			if (i >= 0) {
-				enableds[i] = false;
 				times[i] = 0f;
 			}
 		}
 
-		public bool isPlaying { get { return Array.IndexOf(enableds, true) >= 0; } }
-
-		public bool IsPlaying(string name) {
-			int i = Array.IndexOf(names, name);
-			return i >= 0 && enableds[i];
-		}
-
-		// Poses the object as the last played state (or the default clip's) at its time.
+		// Poses the object as the last played state at its time.
 		public void Sample() {
-			int i = lastPlayed >= 0 ? lastPlayed : defaultIndex();
-			if (i >= 0) sampleAt(i);
-		}
-
-		void sampleAt(int i) {
-			if (clips[i] == null) return;
-			clips[i].SampleAnimation(gameObject, Mathf.Clamp(times[i], 0f, clips[i].length));
+			if (lastPlayed >= 0 && clips[lastPlayed].sampler != null) {
+				clips[lastPlayed].sampler(gameObject, Mathf.Clamp(times[lastPlayed], 0f, clips[lastPlayed].length));
+			}
 		}
 	}
 }

@@ -136,38 +136,25 @@ namespace UnityEngine {
 			return found.ToArray();
 		}
 
-		public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class {
+		// This object's and its active children's.
+		public T[] GetComponentsInChildren<T>() where T : class {
 			List<T> found = new List<T>();
-			collect(ownTransform, includeInactive, found);
+			collect(ownTransform, found);
 			return found.ToArray();
 		}
 
-		static void collect<T>(Transform t, bool includeInactive, List<T> found) where T : class {
-			if (!includeInactive && !t.gameObject.activeInHierarchy) {
+		static void collect<T>(Transform t, List<T> found) where T : class {
+			if (!t.gameObject.activeInHierarchy) {
 				return;
 			}
 			found.AddRange(t.gameObject.GetComponents<T>());
 			foreach (Transform child in t.children) {
-				collect(child, includeInactive, found);
+				collect(child, found);
 			}
 		}
 
-		public T GetComponentInChildren<T>() where T : class {
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public void SendMessage(string methodName) { Engine.sendMessage(this, methodName, null, false); }
-
-		public void SendMessage(string methodName, object value) { Engine.sendMessage(this, methodName, value, true); }
-
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
-		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
 		public static GameObject Find(string name) { return Engine.FindActive(name); }
 
@@ -190,18 +177,13 @@ namespace UnityEngine {
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
-		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
 		// Called once when the object first becomes active in the scene, and on each enabling.
@@ -226,16 +208,10 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
 		public Coroutine StartCoroutine(string methodName, object value) {
-			return Engine.startCoroutine(this, Engine.invoke(this, methodName, value, value != null) as IEnumerator, methodName);
+			return Engine.startCoroutine(this, Engine.invoke(this, methodName, value) as IEnumerator);
 		}
 
-		public void StopCoroutine(string methodName) { Engine.stopCoroutines(this, methodName, null); }
-
-		public void StopCoroutine(IEnumerator routine) { Engine.stopCoroutines(this, null, routine); }
-
-		public void StopAllCoroutines() { Engine.stopCoroutines(this, null, null); }
-
-		public static void print(object message) { Debug.Log(message); }
+		public void StopAllCoroutines() { Engine.stopCoroutines(this); }
 	}
 
 	public class Transform : Component, IEnumerable {
@@ -250,8 +226,6 @@ namespace UnityEngine {
 			get { return parentValue; }
 			set { SetParent(value, true); }
 		}
-
-		public void SetParent(Transform p) { SetParent(p, true); }
 
 		// Keeps the world position, rotation and scale unless told otherwise, as Unity does.
 		public void SetParent(Transform p, bool worldPositionStays) {
@@ -304,14 +278,7 @@ namespace UnityEngine {
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 localEulerAngles {
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) {
 			return position + rotation * Vector3.Scale(lossyScale, p);
@@ -356,15 +323,6 @@ namespace UnityEngine {
 
 		public int childCount { get { return children.Count; } }
 
-		public bool IsChildOf(Transform p) {
-			for (Transform t = this; t != null; t = t.parentValue) {
-				if (t == p) {
-					return true;
-				}
-			}
-			return false;
-		}
-
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 
@@ -379,7 +337,6 @@ namespace UnityEngine {
 
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
-		internal string methodName;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitFor;
 		internal float resumeAt;

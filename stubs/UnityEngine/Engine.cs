@@ -250,11 +250,9 @@ namespace UnityEngine {
 		// ---- the frame ----
 
 		static void frame() {
-			Time.unscaledDeltaTime = FrameTime;
 			Time.realtimeSinceStartup += FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.frameCount++;
 			runStarts();
 			fixedTime += Time.deltaTime;
 			float frameDelta = Time.deltaTime;
@@ -267,12 +265,12 @@ namespace UnityEngine {
 			Time.deltaTime = frameDelta;
 			if (mouseTarget != null && mouseTarget.live) {
 				if (!mouseRelease) {
-					sendMessage(mouseTarget, "OnMouseEnter", null, false);
-					sendMessage(mouseTarget, "OnMouseDown", null, false);
+					sendMessage(mouseTarget, "OnMouseEnter", null);
+					sendMessage(mouseTarget, "OnMouseDown", null);
 				} else {
-					sendMessage(mouseTarget, "OnMouseUp", null, false);
-					sendMessage(mouseTarget, "OnMouseUpAsButton", null, false);
-					sendMessage(mouseTarget, "OnMouseExit", null, false);
+					sendMessage(mouseTarget, "OnMouseUp", null);
+					sendMessage(mouseTarget, "OnMouseUpAsButton", null);
+					sendMessage(mouseTarget, "OnMouseExit", null);
 				}
 			}
 			sendAll("Update");
@@ -305,9 +303,9 @@ namespace UnityEngine {
 			foreach (MonoBehaviour m in behaviours()) {
 				if (!m.started && m.gameObject.live && m.enabledValue) {
 					m.started = true;
-					object r = invoke(m, "Start", null, false);
+					object r = invoke(m, "Start", null);
 					if (r is IEnumerator) {
-						startCoroutine(m, (IEnumerator)r, "Start");
+						startCoroutine(m, (IEnumerator)r);
 					}
 				}
 			}
@@ -316,7 +314,7 @@ namespace UnityEngine {
 		static void sendAll(string message) {
 			foreach (MonoBehaviour m in behaviours()) {
 				if (m.started && !m.destroyed && m.enabledValue && m.gameObject.live) {
-					invoke(m, message, null, false);
+					invoke(m, message, null);
 				}
 			}
 		}
@@ -327,7 +325,7 @@ namespace UnityEngine {
 					scheduled.Remove(s);
 				} else if (s.time <= Time.time + 0.0001f && s.animator.gameObject.live) {
 					scheduled.Remove(s);
-					sendMessage(s.animator.gameObject, s.method, null, false);
+					sendMessage(s.animator.gameObject, s.method, null);
 				}
 			}
 		}
@@ -350,7 +348,7 @@ namespace UnityEngine {
 				bool now = p.x >= low.x - margin && p.x <= high.x + margin && p.y >= low.y - margin && p.y <= high.y + margin;
 				bool before;
 				if (visible.TryGetValue(r, out before) && before != now) {
-					sendMessage(go, now ? "OnBecameVisible" : "OnBecameInvisible", null, false);
+					sendMessage(go, now ? "OnBecameVisible" : "OnBecameInvisible", null);
 				}
 				visible[r] = now;
 			}
@@ -380,7 +378,7 @@ namespace UnityEngine {
 		}
 
 		// Calls a message by name, public or not; exceptions are logged and the game goes on, as in Unity.
-		internal static object invoke(MonoBehaviour target, string name, object value, bool hasValue) {
+		internal static object invoke(MonoBehaviour target, string name, object value) {
 			MethodInfo m = findMethod(target.GetType(), name);
 			if (m == null) {
 				return null;
@@ -397,13 +395,13 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void sendMessage(GameObject go, string name, object value, bool hasValue) {
+		internal static void sendMessage(GameObject go, string name, object value) {
 			foreach (Component c in go.components.ToArray()) {
 				MonoBehaviour m = c as MonoBehaviour;
 				if (m != null && !m.destroyed && m.enabledValue) {
-					object r = invoke(m, name, value, hasValue);
+					object r = invoke(m, name, value);
 					if (r is IEnumerator) {
-						startCoroutine(m, (IEnumerator)r, name);
+						startCoroutine(m, (IEnumerator)r);
 					}
 				}
 			}
@@ -428,13 +426,13 @@ namespace UnityEngine {
 			c.OnEngineAwake();
 			MonoBehaviour m = c as MonoBehaviour;
 			if (m != null) {
-				invoke(m, "Awake", null, false);
+				invoke(m, "Awake", null);
 			}
 			Behaviour b = c as Behaviour;
 			if (!c.destroyed && c.gameObject.live && (b == null || b.enabledValue)) {
 				c.OnEngineEnable();
 				if (m != null) {
-					invoke(m, "OnEnable", null, false);
+					invoke(m, "OnEnable", null);
 				}
 			}
 		}
@@ -466,7 +464,7 @@ namespace UnityEngine {
 			}
 			c.OnEngineEnable();
 			if (c is MonoBehaviour) {
-				invoke((MonoBehaviour)c, "OnEnable", null, false);
+				invoke((MonoBehaviour)c, "OnEnable", null);
 			}
 		}
 
@@ -477,7 +475,7 @@ namespace UnityEngine {
 			foreach (Component c in go.components.ToArray()) {
 				MonoBehaviour m = c as MonoBehaviour;
 				if (m != null && m.awoken && m.enabledValue) {
-					invoke(m, "OnDisable", null, false);
+					invoke(m, "OnDisable", null);
 				}
 			}
 			coroutines.RemoveAll(co => co.owner.gameObject == go);
@@ -512,7 +510,7 @@ namespace UnityEngine {
 			if (value) {
 				enableComponent(b);
 			} else if (b is MonoBehaviour) {
-				invoke((MonoBehaviour)b, "OnDisable", null, false);
+				invoke((MonoBehaviour)b, "OnDisable", null);
 			}
 		}
 
@@ -564,8 +562,8 @@ namespace UnityEngine {
 				Component c = (Component)obj;
 				MonoBehaviour m = c as MonoBehaviour;
 				if (m != null && m.awoken && m.enabledValue && m.gameObject.live) {
-					invoke(m, "OnDisable", null, false);
-					invoke(m, "OnDestroy", null, false);
+					invoke(m, "OnDisable", null);
+					invoke(m, "OnDestroy", null);
 				}
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
@@ -584,9 +582,9 @@ namespace UnityEngine {
 				MonoBehaviour m = c as MonoBehaviour;
 				if (m != null && m.awoken && wasLive) {
 					if (m.enabledValue) {
-						invoke(m, "OnDisable", null, false);
+						invoke(m, "OnDisable", null);
 					}
-					invoke(m, "OnDestroy", null, false);
+					invoke(m, "OnDestroy", null);
 				}
 				c.destroyed = true;
 			}
@@ -701,10 +699,9 @@ namespace UnityEngine {
 
 		// ---- coroutines ----
 
-		internal static Coroutine startCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName = null) {
+		internal static Coroutine startCoroutine(MonoBehaviour owner, IEnumerator routine) {
 			Coroutine co = new Coroutine();
 			co.owner = owner;
-			co.methodName = methodName;
 			if (routine == null) {
 				co.done = true;
 				return co;
@@ -717,9 +714,9 @@ namespace UnityEngine {
 			return co;
 		}
 
-		internal static void stopCoroutines(MonoBehaviour owner, string methodName, IEnumerator routine) {
+		internal static void stopCoroutines(MonoBehaviour owner) {
 			foreach (Coroutine co in coroutines.ToArray()) {
-				if (co.owner == owner && (methodName == null || co.methodName == methodName) && (routine == null || co.stack.Contains(routine))) {
+				if (co.owner == owner) {
 					co.done = true;
 					coroutines.Remove(co);
 				}

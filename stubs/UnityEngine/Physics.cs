@@ -10,10 +10,7 @@ namespace UnityEngine {
 	public class Rigidbody2D : Component {
 		public float mass = 1f;
 		public float drag;
-		public float angularDrag;
-		public float gravityScale;
 		public bool isKinematic;
-		public bool fixedAngle;
 		public Vector2 velocity;
 		internal Vector2 force;
 
@@ -55,18 +52,12 @@ namespace UnityEngine {
 
 	public class Collision2D {
 		public GameObject gameObject;
-		public Collider2D collider;
-		public Rigidbody2D rigidbody;
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public struct RaycastHit2D {
 		public Vector2 point;
-		public Vector2 normal;
 		public float distance;
-		public float fraction;
 		public Collider2D collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public static class Physics2D {
@@ -128,8 +119,6 @@ namespace UnityEngine {
 				RaycastHit2D hit = new RaycastHit2D();
 				hit.point = start + dir * t;
 				hit.distance = t;
-				hit.fraction = t / length;
-				hit.normal = (hit.point - c.center).normalized;
 				hit.collider = c;
 				hits.Add(hit);
 			}
@@ -192,8 +181,8 @@ namespace UnityEngine {
 				send(a, "OnTrigger" + phase + "2D", b);
 				send(b, "OnTrigger" + phase + "2D", a);
 			} else {
-				send(a, "OnCollision" + phase + "2D", new Collision2D { gameObject = b.gameObject, collider = b, rigidbody = b.attachedRigidbody });
-				send(b, "OnCollision" + phase + "2D", new Collision2D { gameObject = a.gameObject, collider = a, rigidbody = a.attachedRigidbody });
+				send(a, "OnCollision" + phase + "2D", new Collision2D { gameObject = b.gameObject });
+				send(b, "OnCollision" + phase + "2D", new Collision2D { gameObject = a.gameObject });
 			}
 		}
 
@@ -202,10 +191,10 @@ namespace UnityEngine {
 			if (to == null || !to.gameObject.live) {
 				return;
 			}
-			Engine.sendMessage(to.gameObject, message, arg, true);
+			Engine.sendMessage(to.gameObject, message, arg);
 			Rigidbody2D rb = to.attachedRigidbody;
 			if (rb != null && rb.gameObject != to.gameObject && rb.gameObject.live) {
-				Engine.sendMessage(rb.gameObject, message, arg, true);
+				Engine.sendMessage(rb.gameObject, message, arg);
 			}
 		}
 

@@ -10,17 +10,14 @@ namespace UnityEngine {
 	public static class Time {
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
 		public static float fixedDeltaTime { get; set; }
-		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; }
 
 		static Time() { reset(); }
 
 		internal static void reset() {
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
-			frameCount = 0;
+			time = deltaTime = realtimeSinceStartup = 0f;
 			fixedDeltaTime = 0.02f;
 			timeScale = 1f;
 		}
@@ -28,8 +25,7 @@ namespace UnityEngine {
 
 	public enum KeyCode {
 		None = 0,
-		Escape = 27,
-		Space = 32
+		Escape = 27
 	}
 
 	public static class Input {
@@ -67,7 +63,6 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static string persistentDataPath { get { return Engine.DataPath; } }
-		public static string loadedLevelName { get { return Engine.SceneName; } }
 
 		// The scene is replaced at the end of the frame.
 		public static void LoadLevel(string name) { Engine.requestScene(name); }
@@ -84,10 +79,6 @@ namespace UnityEngine {
 				Engine.Logs.RemoveAt(0);
 			}
 		}
-
-		public static void LogError(object message) { Log(message); }
-
-		public static void LogWarning(object message) { Log(message); }
 	}
 
 	public static class Resources {
@@ -148,12 +139,6 @@ namespace UnityEngine {
 			return v == null ? defaultValue : v;
 		}
 
-		public static bool HasKey(string key) { return data.ContainsKey(key); }
-
-		public static void DeleteKey(string key) { data.Remove(key); }
-
-		public static void DeleteAll() { data.Clear(); }
-
 		public static void Save() {
 			Directory.CreateDirectory(Application.persistentDataPath);
 			List<string> lines = new List<string>();
@@ -168,10 +153,8 @@ namespace UnityEngine {
 	// events; nothing is drawn.
 	public class Animator : Behaviour {
 		internal List<Engine.AnimatorEventInfo> events;
-		public string lastTrigger;
 
 		public void SetTrigger(string name) {
-			lastTrigger = name;
 			Engine.fireTrigger(this, name);
 		}
 
