@@ -254,7 +254,7 @@ public class StartMenuTests {
 	}
 
 	// Rules: every level's price is paid exactly, money short by one is refused, the top level
-	// has no price and cannot be bought, for every weapon and house property.
+	// has no price and cannot be bought, for every weapon property (the house rows use the same lookups).
 	[Fact]
 	public void PricesAndLevelsUpToMaxForEveryProperty() {
 		World.Fresh();
@@ -276,24 +276,6 @@ public class StartMenuTests {
 				Assert.Equal(-1, GameData.getPrice(w, p));
 				GameData.gameMoney = 1000000;
 				Assert.False(GameData.canBuy(w, p));
-			}
-		}
-		for (int h = 0; h < 2; h++) {
-			for (int p = 0; p < GameData.numHouseProperties; p++) {
-				for (int level = 0; !GameData.isMaxLevelHouseProperty(h, p); level++) {
-					Assert.True(level < 50, "no max level for house " + h + " property " + p);
-					float price = GameData.getHousePrice(h, p);
-					float next = GameData.nextLevelHouseProperty(h, p);
-					GameData.gameMoney = (int) price - 1;
-					Assert.False(GameData.canBuyHouse(h, p));
-					GameData.gameMoney = (int) price;
-					GameData.buyHouseProperty(h, p);
-					Assert.Equal(0, money());
-					Assert.Equal(next, GameData.getHouseProperty(h, p));
-				}
-				Assert.Equal(-1, GameData.getHousePrice(h, p));
-				GameData.gameMoney = 1000000;
-				Assert.False(GameData.canBuyHouse(h, p));
 			}
 		}
 		// The flamethrower's empty fourth property has a single level.

@@ -19,8 +19,8 @@ namespace GoogleMobileAds.Common {
 			this.listener = listener;
 		}
 
-		// Host and tests: whether any banner is on screen.
-		public static bool bannerShown {
+		// Whether any banner is on screen.
+		static bool bannerShown {
 			get {
 				foreach(DummyClient c in banners) {
 					if(c.onScreen) return true;
