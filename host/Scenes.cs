@@ -27,7 +27,6 @@ public static partial class Scenes {
 		GameObject go = obj("Main Camera", null, 0, 0, -10);
 		go.tag = "MainCamera";
 		Camera cam = go.AddComponent<Camera>();
-		cam.orthographic = true;
 		cam.orthographicSize = 5;
 		return cam;
 	}

@@ -18,15 +18,9 @@ public class GetCoinGizmo : MonoBehaviour {
 	}
 
 	public void setMoney(int money) {
-		string s = "+" + money;
-		TextScript textScript = GetComponent<TextScript>();
-		if(textScript != null) {
-			textScript.changeText(s);
-		} else {
-			TextMesh textMesh = GetComponent<TextMesh>();
-			if(textMesh != null) {
-				textMesh.text = s;
-			}
+		TextMesh textMesh = GetComponent<TextMesh>();
+		if(textMesh != null) {
+			textMesh.text = "+" + money;
 		}
 	}
 }

@@ -67,7 +67,7 @@ public class StartMenuTests {
 		Assert.Equal("Daño", World.Text(Props + "0/Name"));
 		Assert.Equal(GameData.getProperty(0, 0).ToString("0.##"), World.Text(Props + "0/Value"));
 		Assert.Equal("1234$", World.Find("ScoreTextMenu").GetComponent<GUIText>().text);
-		Assert.True(AdsManager.bannerView.IsShowing);
+		Assert.Equal("shown", GoogleMobileAds.Common.DummyClient.bannerState());
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -80,7 +80,7 @@ public class StartMenuTests {
 		GameData.saveAllData();
 		Engine.LoadScene("StartMenu");
 		Engine.Step(2);
-		Assert.False(AdsManager.bannerView.IsShowing);
+		Assert.Equal("hidden", GoogleMobileAds.Common.DummyClient.bannerState());
 	}
 
 	// Job 2: weapons, house and turrets panels; a property's description toggles.

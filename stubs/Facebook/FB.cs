@@ -6,8 +6,6 @@ using Facebook;
 
 public static class FB {
 	public const string localUser = "local_user";
-	// The friends the friend selector offers when a request names no recipients.
-	static readonly string[] localFriends = { "friend_1", "friend_2", "friend_3" };
 
 	static bool initialized, loggedIn;
 	static int lastId;
@@ -36,22 +34,14 @@ public static class FB {
 		if(callback != null) callback(result);
 	}
 
-	// Answers {"request":"<id>","to":[recipients]}: the given recipients, or else the local
-	// friends that are not excluded, up to maxRecipients.
+	// Answers {"request":"<id>","to":[recipients]}: the recipients it was given, if any.
 	public static void AppRequest(string message, string[] to, string filters, string[] excludeIds, int? maxRecipients, string data, string title, FacebookDelegate callback) {
 		FBResult result;
 		if(!loggedIn) {
 			result = new FBResult("", "not logged in");
 		} else {
-			List<string> recipients = new List<string>();
-			foreach(string id in to != null ? to : localFriends) {
-				bool excluded = excludeIds != null && System.Array.IndexOf(excludeIds, id) >= 0;
-				if(!excluded && (maxRecipients == null || recipients.Count < maxRecipients)) {
-					recipients.Add(id);
-				}
-			}
 			lastId++;
-			result = new FBResult("{\"request\":\"" + lastId + "\",\"to\":[" + quoted(recipients) + "]}");
+			result = new FBResult("{\"request\":\"" + lastId + "\",\"to\":[" + quoted(to) + "]}");
 		}
 		if(callback != null) callback(result);
 	}
@@ -69,9 +59,9 @@ public static class FB {
 		if(callback != null) callback(result);
 	}
 
-	static string quoted(List<string> ids) {
+	static string quoted(string[] ids) {
 		List<string> q = new List<string>();
-		foreach(string id in ids) q.Add("\"" + id + "\"");
+		if(ids != null) foreach(string id in ids) q.Add("\"" + id + "\"");
 		return string.Join(",", q.ToArray());
 	}
 }

@@ -9,7 +9,6 @@ namespace OnePF {
 		static bool paid;
 		// Paid purchases not yet consumed.
 		static List<Purchase> owned = new List<Purchase>();
-		static Dictionary<string, string> storeSkus = new Dictionary<string, string>();
 
 		// Tests only: purchases are paid (purchase and consume succeed) or answered unpaid.
 		public static void payForTest(bool pay) {
@@ -26,13 +25,10 @@ namespace OnePF {
 			supported = true;
 			paid = false;
 			owned.Clear();
-			storeSkus.Clear();
 			OpenIABEventManager.clearForTest();
 		}
 
-		public static void mapSku(string sku, string storeName, string storeSku) {
-			storeSkus[storeName + "/" + sku] = storeSku;
-		}
+		public static void mapSku(string sku, string storeName, string storeSku) { }
 
 		public static void init(Options options) {
 			if(supported) {

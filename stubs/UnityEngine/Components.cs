@@ -54,15 +54,9 @@ namespace UnityEngine {
 	public class ParticleSystemRenderer : Renderer { }
 
 	public class LineRenderer : Renderer {
-		public Color startColor = Color.white;
-		public Color endColor = Color.white;
-		public float startWidth = 1f;
-		public float endWidth = 1f;
-		Vector3[] positions = { Vector3.zero, Vector3.forward };
-
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+		public void SetColors(Color start, Color end) { }
+		public void SetWidth(float start, float end) { }
+		public void SetPosition(int index, Vector3 position) { }
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }

@@ -72,8 +72,6 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) {
 			this.name = name;
 			ownTransform = new Transform();
@@ -292,12 +290,8 @@ namespace UnityEngine {
 
 		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
 
-		public void Rotate(Vector3 eulers) { Rotate(eulers.x, eulers.y, eulers.z); }
-
 		// Moves along the object's own axes, as Unity's Translate in self space.
 		public void Translate(Vector3 v) { position = position + rotation * v; }
-
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
 		public Transform Find(string path) {
 			Transform t = this;
@@ -332,8 +326,6 @@ namespace UnityEngine {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;

@@ -10,7 +10,6 @@ namespace UnityEngine {
 	public class Rigidbody2D : Component {
 		public float mass = 1f;
 		public float drag;
-		public bool isKinematic;
 		public Vector2 velocity;
 		internal Vector2 force;
 
@@ -141,9 +140,7 @@ namespace UnityEngine {
 				rb.force = Vector2.zero;
 				v = v * (1f / (1f + rb.drag * dt));
 				rb.velocity = v;
-				if (!rb.isKinematic) {
-					go.transform.position = go.transform.position + (Vector3)(v * dt);
-				}
+				go.transform.position = go.transform.position + (Vector3)(v * dt);
 			}
 			List<Collider2D> all = colliders(AllLayers);
 			HashSet<KeyValuePair<Collider2D, Collider2D>> now = new HashSet<KeyValuePair<Collider2D, Collider2D>>(new PairComparer());
@@ -200,11 +197,8 @@ namespace UnityEngine {
 
 		// Pushes moving bodies out of each other (halves when both move) and stops them going in.
 		static void separate(Collider2D a, Rigidbody2D ra, Collider2D b, Rigidbody2D rb, float dist) {
-			bool ma = ra != null && !ra.isKinematic;
-			bool mb = rb != null && !rb.isKinematic;
-			if (!ma && !mb) {
-				return;
-			}
+			bool ma = ra != null;
+			bool mb = rb != null;
 			Vector2 n = dist > 0.0001f ? (b.center - a.center) / dist : Vector2.up;
 			float overlap = a.worldRadius + b.worldRadius - dist;
 			float shareA = ma && mb ? 0.5f : (ma ? 1f : 0f);

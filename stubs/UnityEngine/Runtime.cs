@@ -11,7 +11,7 @@ namespace UnityEngine {
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float fixedDeltaTime { get; set; }
+		public static float fixedDeltaTime { get; private set; }
 		public static float timeScale { get; set; }
 
 		static Time() { reset(); }
@@ -24,7 +24,6 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode {
-		None = 0,
 		Escape = 27
 	}
 
@@ -41,7 +40,6 @@ namespace UnityEngine {
 
 	// An orthographic camera looking down the z axis.
 	public class Camera : Behaviour {
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		public static Camera main { get { return Engine.mainCamera(); } }
@@ -116,7 +114,6 @@ namespace UnityEngine {
 		}
 
 		public static void SetInt(string key, int value) { data[key] = "i" + value.ToString(CultureInfo.InvariantCulture); }
-		public static void SetFloat(string key, float value) { data[key] = "f" + value.ToString("R", CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { data[key] = "s" + value; }
 
 		static string get(string key, char type) {
@@ -127,11 +124,6 @@ namespace UnityEngine {
 		public static int GetInt(string key, int defaultValue = 0) {
 			string v = get(key, 'i');
 			return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f) {
-			string v = get(key, 'f');
-			return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
 		}
 
 		public static string GetString(string key, string defaultValue = "") {

@@ -10,9 +10,6 @@ namespace GoogleMobileAds.Api {
 			client.CreateBannerView(adUnitId, adSize, position);
 		}
 
-		// Host and tests: whether this banner is on screen (loaded, shown, not destroyed).
-		public bool IsShowing { get { return client.onScreen; } }
-
 		public void LoadAd(AdRequest request) { client.LoadAd(request); }
 		public void Show() { client.ShowBannerView(); }
 		public void Hide() { client.HideBannerView(); }
