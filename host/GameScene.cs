@@ -48,7 +48,8 @@ public static partial class Scenes {
 		shield.AddComponent<SpriteRenderer>().sprite = sprite("Shield");
 		shield.AddComponent<Animator>();
 
-		GameObject cannon = obj("Cannon", null, 0, -3.5f, -0.1f);
+		// At the house's centre, so it can aim at a zombie come to rest at the house's side.
+		GameObject cannon = obj("Cannon", null, 0, -4.2f, -0.1f);
 		cannon.AddComponent<SpriteRenderer>().sprite = sprite("PistolCannon");
 		ControlCannon control = cannon.AddComponent<ControlCannon>();
 		control.smoothRotation = 10;
@@ -193,7 +194,7 @@ public static partial class Scenes {
 		gameParticles(blood, 0.2f, 0.5f, false, true);
 		blood.AddComponent<MissileExplosion>();
 
-		AudioClip attackSound = sound("ZombieAttack");
+		AudioClip attackSound = sound("ZombieHit");
 		AudioClip dieSound = sound("ZombieDie");
 		gm.spawners = new GameObject[12];
 		for (int i = 0; i < 12; i++) {

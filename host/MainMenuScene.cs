@@ -16,6 +16,10 @@ public static partial class Scenes {
 		MainMenu menu = all.AddComponent<MainMenu>();
 		menu.fadeScript = fadeScript.gameObject;
 		menu.slideSound = sound("Slide");
+		// The menu's entry clip slides it in with a sound.
+		Animator slide = all.AddComponent<Animator>();
+		Engine.AnimatorEvent(slide, "", "playSlideSound", 0.1f);
+		Engine.AnimatorEvent(slide, "", "animationFinished", 0.5f);
 
 		StartMenuButton play = button<StartMenuButton>("StartButton", all, 0, 1.8f, 0.5f);
 		play.level = "StartMenu";

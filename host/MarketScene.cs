@@ -15,6 +15,8 @@ public static partial class Scenes {
 		Market market = all.AddComponent<Market>();
 		market.fadeScript = fadeScript.gameObject;
 		market.slideSound = sound("Slide");
+		// The market's entry clip slides it in with a sound.
+		Engine.AnimatorEvent(all.AddComponent<Animator>(), "", "playSlideSound", 0.1f);
 		market.descText = text("Description", all, 0, 3.2f);
 		market.moneyText0 = text("MoneyLabel", all, -0.8f, 4.2f);
 		market.moneyText = text("Money", all, 0.8f, 4.2f);

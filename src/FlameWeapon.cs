@@ -10,11 +10,16 @@ public class FlameWeapon : BaseWeapon {
     protected bool shooting;
     protected GameObject flameSound;
     protected AudioSource flameSource;
+	// Set on AddComponent, before GameMaster.attachWeapon divides it by the density.
+	protected override void Awake () {
+        base.Awake();
+        secondsPerShot = 0.1f;
+	}
+
 	// Use this for initialization
 	protected override void Start () {
         base.Start();
         shooting = false;
-        secondsPerShot = 0.1f;
         numBullets = 5;
         shootingArch = 10;
 

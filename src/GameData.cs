@@ -235,8 +235,9 @@ public static class GameData {
 		gameMoney = PlayerPrefs.GetInt("gameMoney", 0);
 		currentWave = PlayerPrefs.GetInt("currentWave", 0);
 		currentWeapon = PlayerPrefs.GetInt("currentWeapon", 0);
-		gameCounter = savedGameCounter = PlayerPrefs.GetInt("gameCounter", 0);
 		gameCounterDate = getDate("gameCounterDate");
+		// A count saved on another day is none of today's games.
+		gameCounter = savedGameCounter = sameDay(DateTime.Today, gameCounterDate) ? PlayerPrefs.GetInt("gameCounter", 0) : 0;
 		facebookDate = getDate("facebookDate");
 		hasSeenInst = getBool("hasSeenInst", false);
 		hasSeenRush = getBool("hasSeenRush", false);

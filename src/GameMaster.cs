@@ -74,6 +74,11 @@ public class GameMaster : MonoBehaviour {
 		BackgroundMusic.stopMusic ();
 	}
 
+	// The match is over: the title's language picker reads these.
+	void OnDestroy () {
+		alreadyWon = playerDead = false;
+	}
+
 	void Start () {
 		fadeScript = fadeObject.GetComponent<FadeScript> ();
 		// Starts fully black and fades to transparent over 1, so the scene appears from black.

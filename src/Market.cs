@@ -127,6 +127,9 @@ public class Market : MonoBehaviour
 	}
 	
 	public void makeLoadingWindow() {
+        if (windowInstance != null) {
+            Destroy(windowInstance);
+        }
 		GameObject go = (GameObject) Instantiate(windowLoadingPrefab, new Vector3(0f, 0.5f, -4f), Quaternion.identity);
 		windowInstance = go;
         go.transform.localScale = new Vector3(1f, 0f, 1f);

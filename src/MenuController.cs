@@ -383,6 +383,7 @@ public class MenuController : MonoBehaviour {
 		foreach(Transform t in radialGroupProperties.transform) {
 			t.gameObject.GetComponent<PropertiesRadial>().isEnabled = true;
 		}
+		updateGui();
 	}
 	
 	public void goToMarket() {

@@ -16,6 +16,7 @@ public class moneyButton : BaseButton
     public override void clickAction()
     {
         GameData.gameMoney += amount;
+        GameData.saveAllData();
         menuController.GetComponent<MenuController>().updateGui();
     }
 }

@@ -23,6 +23,7 @@ public class waveButton : BaseButton
         {
             GameData.currentWave--;
         }
+        GameData.saveAllData();
         menuController.GetComponent<MenuController>().updateGui();
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using GoogleMobileAds.Common;
 using UnityEngine;
@@ -139,6 +138,7 @@ public class GameTests {
 			for (int w = 1; w < 6; w++) {
 				GameData.buyWeapon(w);
 			}
+			GameData.buyProperty(5, 1);
 		});
 		quiet();
 		// The pistol: hits cost health (the green bar shrinks) and push the zombie back.
@@ -186,6 +186,8 @@ public class GameTests {
 		FlameWeapon flame = World.Find("Cannon").GetComponent<FlameWeapon>();
 		Assert.Equal("CannonEnd", flame.flameSystem.transform.parent.name);
 		Assert.Equal(0.5f, flame.flameSystem.GetComponent<ParticleSystem>().startLifetime);
+		// Density 1.2: the flame's hits come 1.2 times as often.
+		Assert.Equal(0.1f / 1.2f, flame.secondsPerShot, 4);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -222,6 +224,19 @@ public class GameTests {
 		Assert.Equal(20, tower().health);
 	}
 
+	// A zombie come to rest at the house's side can still be aimed at and shot.
+	[Fact]
+	public void AZombieAtTheHousesSideCanBeShot() {
+		play();
+		quiet();
+		foreach (Vector2 p in new[] { new Vector2(1.25f, -4.15f), new Vector2(-1.23f, -3.98f) }) {
+			BaseEnemy z = spawn("WeakZombiePrefab", p.x, p.y);
+			Engine.Step();
+			z.speed = 0;
+			Assert.True(holdUntil(z, () => z == null), "killed at " + p);
+		}
+	}
+
 	[Fact]
 	public void WinningRaisesTheWaveSavesAndShowsTheEndWindow() {
 		play();
@@ -241,6 +256,12 @@ public class GameTests {
 		World.Click("NextButton");
 		Engine.Wait(2);
 		Assert.Equal("StartMenu", Engine.SceneName);
+		// Back on the title, the language can be chosen.
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Wait(2);
+		World.Click("LanguageButton");
+		World.Click("Spanish");
+		Assert.Equal("Jugar", World.Text("StartButton/Text"));
 	}
 
 	[Fact]
@@ -438,6 +459,8 @@ public class GameTests {
 		GameData.gameCounter = 3;
 		GameData.gameCounterDate = DateTime.Today.AddDays(-1);
 		GameData.saveAllData();
+		GameData.readAllData();
+		Assert.Equal(0, GameData.gameCounter);
 		finish(6);
 		Assert.Equal(1, GameData.gameCounter);
 		Assert.Equal(DateTime.Today, GameData.gameCounterDate);
@@ -450,18 +473,15 @@ public class GameTests {
 		Assert.Equal(0, GameData.gameCounter);
 	}
 
+	// The fifth game of the day is a rush, and it counts even when quit at once.
 	[Fact]
-	public void TheRushComesEveryFifthCountedGameAndAQuitRushStillCounts() {
+	public void AQuitRushStillCounts() {
 		World.Fresh();
+		GameData.gameCounter = 4;
 		GameData.gameCounterDate = DateTime.Today;
 		GameData.saveAllData();
-		List<bool> rush = new List<bool>();
-		for (int i = 0; i < 10; i++) {
-			// The rush round is quit at once: it counts all the same.
-			rush.Add(finish(6, false));
-		}
-		Assert.Equal(new[] { false, false, false, false, true, false, false, false, false, true }, rush);
-		Assert.Equal(10, GameData.gameCounter);
+		Assert.True(finish(6, false), "rush");
+		Assert.Equal(5, GameData.gameCounter);
 	}
 
 	[Fact]

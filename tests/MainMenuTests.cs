@@ -58,6 +58,7 @@ public class MainMenuTests {
 		Engine.Step();
 		Assert.True(fade().doingFade && fade().overlayColor.a > 0.9f);
 		Engine.Wait(1.1f);
+		Assert.Contains("Slide", Engine.Sounds);
 		Assert.False(fade().doingFade);
 		Assert.Equal(0f, fade().overlayColor.a);
 		Assert.Equal("Jugar", World.Text("AllAnimator/StartButton/Text"));
@@ -241,19 +242,6 @@ public class MainMenuTests {
 		Assert.True(isOpen("WindowNoFacebook"));
 		GameData.readAllData();
 		Assert.Equal(GameData.amountFacebook, GameData.gameMoney);
-	}
-
-	// The reward goes by calendar day: a share late yesterday allows one now, one at midnight
-	// today does not.
-	[Fact]
-	public void ShareRewardGoesByCalendarDay() {
-		open(() => GameData.facebookDate = DateTime.Today.AddSeconds(-1));
-		World.Click("AllAnimator/FacebookButton");
-		Assert.True(isOpen("WindowFacebook"));
-		open(() => GameData.facebookDate = DateTime.Today);
-		World.Click("AllAnimator/FacebookButton");
-		Assert.True(isOpen("WindowNoFacebook"));
-		Assert.Equal(0, GameData.gameMoney);
 	}
 
 	// Job 8

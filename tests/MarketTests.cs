@@ -39,6 +39,7 @@ public class MarketTests {
 		Assert.Equal("1234", World.Text("AllAnimator/Money"));
 		Assert.Equal(GameStrings.getMenu(23), World.Text("AllAnimator/Description"));
 		Engine.Wait(1.1f);
+		Assert.Contains("Slide", Engine.Sounds);
 		Assert.Null(Engine.FindActive("MarketWindowLoading(Clone)"));
 		Assert.True(buttonsEnabled(true));
 		Assert.True(World.Find("AllAnimator").GetComponent<Market>().canExit);
@@ -80,6 +81,22 @@ public class MarketTests {
 		World.Click(Window + "CloseButton");
 		Engine.Wait(0.4f);
 		Assert.True(buttonsEnabled(true));
+	}
+
+	// A paid purchase left pending is delivered at start, in a window of its own.
+	[Fact]
+	public void PendingPurchaseIsDeliveredAtStart() {
+		World.Fresh();
+		OpenIAB.payForTest(true);
+		OpenIAB.purchaseProduct(OpenIABManager.SKU_COINS_15000, "");
+		Engine.LoadScene("Market");
+		Engine.Wait(1.1f);
+		Assert.Single(Engine.SceneObjects, o => o.name == "MarketWindowLoading(Clone)");
+		Assert.Equal(GameStrings.getBilling(4), World.Text(Window + "Header"));
+		Assert.Equal("15000", World.Text("AllAnimator/Money"));
+		World.Click(Window + "CloseButton");
+		Engine.Wait(0.4f);
+		Assert.Null(Engine.FindActive("MarketWindowLoading(Clone)"));
 	}
 
 	// Job 4

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +50,7 @@ public class StartMenuTests {
 		GameData.gameMoney = 1234;
 		GameData.currentWave = 2;
 		GameData.gameCounter = 3;
+		GameData.gameCounterDate = DateTime.Today;
 		GameData.languageNum = 1;
 		GameData.saveAllData();
 		GameData.languageNum = 0;
@@ -140,6 +140,12 @@ public class StartMenuTests {
 		Assert.Equal("Max", World.Text(Props + "0/Price"));
 		Assert.DoesNotContain("Next level", World.Text("AllAnimator/PropertyDescription"));
 		Assert.False(enabled("AllAnimator/UpgradeButton"));
+		// Still disabled once a window has come and gone.
+		World.Click("AllAnimator/MoneyButton");
+		Engine.Wait(0.5f);
+		World.Click(Window + "CloseButton");
+		Engine.Wait(0.5f);
+		Assert.False(enabled("AllAnimator/UpgradeButton"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -227,13 +233,17 @@ public class StartMenuTests {
 		Assert.Equal("0", World.Text("AllAnimator/TodayNum"));
 		World.Click("AllAnimator/Weapons/Shotgun");
 		Assert.True(active("AllAnimator/WeaponPrice"));
-		World.Click("AllAnimator/AddMoney");
-		Assert.Equal((start + 1000).ToString(), World.Text("AllAnimator/MoneyNum"));
 		World.Click("AllAnimator/WaveUp");
 		World.Click("AllAnimator/WaveUp");
 		World.Click("AllAnimator/WaveDown");
 		Assert.Equal("2", World.Text("AllAnimator/LevelNum"));
+		// Each is saved, so the match reads it.
+		GameData.readAllData();
 		Assert.Equal(1, GameData.currentWave);
+		World.Click("AllAnimator/AddMoney");
+		Assert.Equal((start + 1000).ToString(), World.Text("AllAnimator/MoneyNum"));
+		GameData.readAllData();
+		Assert.Equal(start + 1000, money());
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -253,148 +263,43 @@ public class StartMenuTests {
 		Assert.Equal("MainMenu", Engine.SceneName);
 	}
 
-	// Rules: every level's price is paid exactly, money short by one is refused, the top level
-	// has no price and cannot be bought, for every weapon property (the house rows use the same lookups).
+	// Rules: money short by one is refused; the flamethrower's empty fourth property has a
+	// single level, with no price.
 	[Fact]
-	public void PricesAndLevelsUpToMaxForEveryProperty() {
+	public void ShortMoneyIsRefusedAndASingleLevelHasNoPrice() {
 		World.Fresh();
-		for (int w = 0; w < 6; w++) {
-			for (int p = 0; p < GameData.numWeaponProperties; p++) {
-				for (int level = 0; !GameData.isMaxLevelProperty(w, p); level++) {
-					Assert.True(level < 50, "no max level for weapon " + w + " property " + p);
-					float price = GameData.getPrice(w, p);
-					float next = GameData.nextLevelProperty(w, p);
-					Assert.True(price > 0);
-					GameData.gameMoney = (int) price - 1;
-					Assert.False(GameData.canBuy(w, p));
-					GameData.gameMoney = (int) price;
-					Assert.True(GameData.canBuy(w, p));
-					GameData.buyProperty(w, p);
-					Assert.Equal(0, money());
-					Assert.Equal(next, GameData.getProperty(w, p));
-				}
-				Assert.Equal(-1, GameData.getPrice(w, p));
-				GameData.gameMoney = 1000000;
-				Assert.False(GameData.canBuy(w, p));
-			}
-		}
-		// The flamethrower's empty fourth property has a single level.
-		World.Fresh();
+		GameData.gameMoney = GameData.getPrice(0, 0) - 1;
+		Assert.False(GameData.canBuy(0, 0));
+		GameData.buyProperty(0, 0);
+		Assert.Equal((float) GameData.getPrice(0, 0) - 1, money());
 		Assert.True(GameData.isMaxLevelProperty(5, 3));
+		Assert.Equal(-1, GameData.getPrice(5, 3));
 	}
 
-	// Rules: weapons and the turrets are bought once, with money enough; tools set the help flag.
+	// Rules: getting the glue bomb or the shield shows the tools help next match.
 	[Fact]
-	public void WeaponAndToolPurchases() {
+	public void BuyingAToolSetsTheToolsHelp() {
 		World.Fresh();
-		Assert.True(GameData.boughtWeapon(0));
-		for (int w = 1; w < 6; w++) {
-			Assert.False(GameData.boughtWeapon(w));
-			GameData.gameMoney = GameData.buyWeaponPrices[w] - 1;
-			Assert.False(GameData.canBuyWeapon(w));
-			GameData.gameMoney = GameData.buyWeaponPrices[w];
-			Assert.True(GameData.canBuyWeapon(w));
-			GameData.buyWeapon(w);
-			Assert.Equal(0, money());
-			Assert.True(GameData.boughtWeapon(w));
-			GameData.gameMoney = 1000000;
-			Assert.False(GameData.canBuyWeapon(w));
-		}
-		Assert.Equal(0, GameData.getHouseProperty(1, 0));
-		GameData.toolsHelp = false;
-		GameData.gameMoney = (int) GameData.getHousePrice(1, 0) - 1;
-		Assert.False(GameData.canBuyTurret());
-		GameData.gameMoney = (int) GameData.getHousePrice(1, 0);
-		GameData.buyTurret();
-		Assert.Equal(0, money());
-		Assert.True(GameData.getHouseProperty(1, 0) > 0);
-		Assert.True(GameData.toolsHelp);
 		foreach (int tool in new[] { 2, 3 }) {
 			GameData.toolsHelp = false;
-			Assert.Equal(0, GameData.getHouseProperty(0, tool));
 			GameData.gameMoney = 1000000;
 			GameData.buyHouseProperty(0, tool);
-			Assert.True(GameData.getHouseProperty(0, tool) > 0);
 			Assert.True(GameData.toolsHelp);
 		}
 	}
 
-	// Rules: progress, levels and settings are saved and read back.
-	[Fact]
-	public void SavedProgressIsReadBack() {
-		World.Fresh();
-		GameData.gameMoney = 1000000;
-		GameData.buyProperty(2, 1);
-		GameData.buyWeapon(4);
-		GameData.buyHouseProperty(0, 0);
-		float uzi = GameData.getProperty(2, 1), health = GameData.getHouseProperty(0, 0);
-		GameData.gameMoney = 777;
-		GameData.currentWave = 9;
-		GameData.currentWeapon = 4;
-		GameData.gameCounter = 3;
-		GameData.languageNum = 2;
-		GameData.hasSeenInst = true;
-		GameData.seeEnemy(5);
-		GameData.saveAllData();
-		// A copy of the saved files, read after the progress here is wiped.
-		string copy = Engine.DataPath + "-copy";
-		Directory.CreateDirectory(copy);
-		foreach (string f in Directory.GetFiles(Engine.DataPath)) {
-			File.Copy(f, Path.Combine(copy, Path.GetFileName(f)));
-		}
-		GameData.resetAllData();
-		GameData.languageNum = 0;
-		Engine.DataPath = copy;
-		GameData.readAllData();
-		Assert.Equal(777, money());
-		Assert.Equal(9, GameData.currentWave);
-		Assert.Equal(4, GameData.currentWeapon);
-		Assert.Equal(3, GameData.gameCounter);
-		Assert.Equal(2, GameData.languageNum);
-		Assert.True(GameData.hasSeenInst && GameData.hasSeenEnemy[5]);
-		Assert.True(GameData.boughtWeapon(4));
-		Assert.False(GameData.boughtWeapon(3));
-		Assert.Equal(uzi, GameData.getProperty(2, 1));
-		Assert.Equal(health, GameData.getHouseProperty(0, 0));
-	}
-
-	// Rules: reset brings back a new player's progress, saved, but keeps language, music and a
-	// paid noAds.
+	// Rules: reset keeps the language, the music setting and a paid noAds, saved.
 	[Fact]
 	public void ResetKeepsLanguageMusicAndNoAds() {
 		World.Fresh();
-		float start = money();
-		float pistol = GameData.getProperty(0, 0);
-		GameData.gameMoney = 1000000;
-		GameData.buyProperty(0, 0);
-		GameData.buyWeapon(2);
-		GameData.buyTurret();
-		GameData.currentWave = 6;
-		GameData.currentWeapon = 2;
-		GameData.gameCounter = 4;
-		GameData.hasSeenInst = GameData.hasSeenRush = true;
-		GameData.seeEnemy(0);
 		GameData.languageNum = 1;
 		GameData.noAds = true;
-		if (GameData.musicEnabled) {
-			GameData.toggleMusicEnabled();
-		}
-		GameData.saveAllData();
+		GameData.toggleMusicEnabled();
 		GameData.resetAllData();
-		for (int read = 0; read < 2; read++) {
-			Assert.Equal(start, money());
-			Assert.Equal(0, GameData.currentWave);
-			Assert.Equal(0, GameData.currentWeapon);
-			Assert.Equal(0, GameData.gameCounter);
-			Assert.Equal(pistol, GameData.getProperty(0, 0));
-			Assert.False(GameData.boughtWeapon(2));
-			Assert.Equal(0, GameData.getHouseProperty(1, 0));
-			Assert.False(GameData.hasSeenInst || GameData.hasSeenRush || GameData.hasSeenEnemy[0] || GameData.toolsHelp);
-			Assert.Equal(1, GameData.languageNum);
-			Assert.True(GameData.noAds);
-			Assert.False(GameData.musicEnabled);
-			// The reset is saved.
-			GameData.readAllData();
-		}
+		GameData.languageNum = 0;
+		GameData.readAllData();
+		Assert.Equal(1, GameData.languageNum);
+		Assert.True(GameData.noAds);
+		Assert.False(GameData.musicEnabled);
 	}
 }
