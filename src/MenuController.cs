@@ -369,7 +369,8 @@ public class MenuController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Re-enables everything either popup disabled, including the money button.
+	/// Re-enables everything either popup disabled, including the money button; updateGui then
+	/// disables Upgrade again where the selection has nothing to buy.
 	/// </summary>
 	public void closeWindow() {
 		windowOpen = false;
