@@ -15,20 +15,18 @@ public static partial class Scenes {
 	static readonly string[] gameZombieNames = { "Weak", "Big", "Shot", "Fast" };
 	static readonly string[] gameWeaponNames = { "Pistol", "Shotgun", "Uzi", "Rocket", "Crossbow", "Flame" };
 
-	static void BuildGame() {
+	static void buildGame() {
 		mainCamera();
 		// First, so its Start reads the saved data and sets the tower before the others start.
 		GameMaster gm = obj("GameMaster", null, 0, 0).AddComponent<GameMaster>();
 		gm.fadeObject = fade("FadeScript").gameObject;
 		fade("FadeController");
-		gm.pausedColor = new Color(0, 0, 0, 0.5f);
 
 		// Wave settings (GameMaster's comments): 30 s waves growing to 90 s over 60 waves.
 		gm.minTimeLevel = 30;
 		gm.maxTimeLevel = 90;
 		gm.maxLevelTime = 60;
 		gm.maxLevel = 60;
-		gm.globalPerLevel = 1;
 		gm.maxHealthMultiplier = 3;
 		gm.maxMoneyMultiplier = 2;
 		gm.whenAppear = new int[] { 0, 2, 4, 6, 9, 12, 15, 18, 22, 26, 30, 35 };
@@ -40,8 +38,7 @@ public static partial class Scenes {
 		tower.AddComponent<SpriteRenderer>().sprite = sprite("House");
 		tower.AddComponent<Animator>();
 		tower.AddComponent<CircleCollider2D>().radius = 1f;
-		TowerHurt towerHurt = tower.AddComponent<TowerHurt>();
-		towerHurt.maxHealth = towerHurt.health = 10;
+		tower.AddComponent<TowerHurt>();
 		gm.playerTower = tower;
 
 		GameObject shield = obj("Shield", null, 0, -4.2f, -0.2f);
@@ -118,8 +115,6 @@ public static partial class Scenes {
 			at.shotSound = shot;
 			at.soundVolume = 0.3f;
 			at.smoothRotation = 8;
-			at.maxDistance = 3;
-			at.secondsPerShot = 1;
 			t.SetActive(false);
 			turrets[i] = t;
 		}
@@ -155,8 +150,6 @@ public static partial class Scenes {
 		ps.emissionRate = 30;
 		StickyBomb sb = bomb.AddComponent<StickyBomb>();
 		sb.canHit = gameEnemyMask;
-		sb.radius = 1;
-		sb.slowTime = 10;
 
 		StickyBombButton glue = gameButton<StickyBombButton>("GlueButton", null, 1.6f, -4.5f, 0.35f);
 		glue.bombPrefab = bomb;
@@ -198,9 +191,8 @@ public static partial class Scenes {
 		AudioClip dieSound = sound("ZombieDie");
 		gm.spawners = new GameObject[12];
 		for (int i = 0; i < 12; i++) {
-			int kind = i % 4, tier = i / 4;
-			string name = gameZombieNames[kind] + (tier == 0 ? "" : (tier + 1).ToString());
-			GameObject z = gameZombie(name + "ZombiePrefab", kind, tier, spit, boom);
+			string name = gameZombieName(i);
+			GameObject z = gameZombie(name + "ZombiePrefab", i % 4, i / 4, spit, boom);
 			BaseEnemy be = z.GetComponent<BaseEnemy>();
 			be.dieExplosion = blood;
 			be.attackSound = attackSound;
@@ -216,6 +208,11 @@ public static partial class Scenes {
 			sp.Offy = 0.1f;
 			gm.spawners[i] = sp.gameObject;
 		}
+	}
+
+	// The kind of spawner i with its tier: "Weak", ..., "Weak2", ..., "Fast3".
+	static string gameZombieName(int i) {
+		return gameZombieNames[i % 4] + (i < 4 ? "" : (i / 4 + 1).ToString());
 	}
 
 	// A zombie prefab; each tier is tougher, richer and a little faster.
@@ -268,7 +265,7 @@ public static partial class Scenes {
 		return z;
 	}
 
-	// The cannons, bullets, flame and sounds that GameMaster.attachWeapon loads by name.
+	// The cannons, bullets, flame and sounds that GameMaster.attachWeapon and FlameWeapon load by name.
 	static void gameWeaponResources() {
 		float[] scales = { 1, 1.1f, 1, 1.2f, 1.1f, 1.1f };
 		float[] ends = { 0.6f, 0.65f, 0.6f, 0.7f, 0.6f, 0.7f };
@@ -350,7 +347,7 @@ public static partial class Scenes {
 		coin.AddComponent<GetCoinGizmo>();
 
 		for (int i = 0; i < 12; i++) {
-			string name = gameZombieNames[i % 4] + (i < 4 ? "" : (i / 4 + 1).ToString()) + "ZombieIcon";
+			string name = gameZombieName(i) + "ZombieIcon";
 			Engine.Prefab(name).AddComponent<SpriteRenderer>().sprite = sprite(name);
 		}
 	}

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public static partial class Scenes {
 
-	static void BuildMainMenu() {
+	static void buildMainMenu() {
 		mainCamera();
 		FadeScript fadeScript = fade("FadeScript");
 		mainMenuMusic();
@@ -16,10 +16,7 @@ public static partial class Scenes {
 		MainMenu menu = all.AddComponent<MainMenu>();
 		menu.fadeScript = fadeScript.gameObject;
 		menu.slideSound = sound("Slide");
-		// The menu's entry clip slides it in with a sound.
-		Animator slide = all.AddComponent<Animator>();
-		Engine.AnimatorEvent(slide, "", "playSlideSound", 0.1f);
-		Engine.AnimatorEvent(slide, "", "animationFinished", 0.5f);
+		slideIn(all, "animationFinished");
 
 		StartMenuButton play = button<StartMenuButton>("StartButton", all, 0, 1.8f, 0.5f);
 		play.level = "StartMenu";
@@ -64,17 +61,17 @@ public static partial class Scenes {
 		GameObject panel;
 		GameObject w = window("WindowFacebook", out panel);
 		mainMenuTexts(panel, "Header", "Description1", "Description2");
-		mainMenuClose(panel, "CloseButton", 0, -1.2f);
+		closeButton(panel, "CloseButton", 0, -1.2f);
 		menu.windowFacebookPrefab = w;
 
 		w = window("WindowNoFacebook", out panel);
 		mainMenuTexts(panel, "Header", "Description1");
-		mainMenuClose(panel, "CloseButton", 0, -1.2f);
+		closeButton(panel, "CloseButton", 0, -1.2f);
 		menu.windowNoFacebookPrefab = w;
 
 		w = window("WindowExit", out panel);
 		mainMenuTexts(panel, "Header", "Description");
-		mainMenuClose(panel, "CloseButton", -0.8f, -1.2f);
+		closeButton(panel, "CloseButton", -0.8f, -1.2f);
 		text("CloseText", panel, -0.8f, -1.2f);
 		button<ExitButton>("ExitButton", panel, 0.8f, -1.2f).clickSound = sound("Click");
 		text("ExitText", panel, 0.8f, -1.2f);
@@ -119,14 +116,6 @@ public static partial class Scenes {
 		}
 	}
 
-	// A close button two levels under the window root.
-	static CloseWindowButton mainMenuClose(GameObject panel, string name, float x, float y) {
-		CloseWindowButton close = button<CloseWindowButton>(name, panel, x, y);
-		close.windowSound = sound("Window");
-		close.clickSound = sound("Click");
-		return close;
-	}
-
 	// The rate prompt: Yes rates and never asks again, No never asks again, Remind me later
 	// only closes.
 	static GameObject mainMenuRateWindow() {
@@ -167,7 +156,7 @@ public static partial class Scenes {
 		help.pageContents[2].SetActive(false);
 		help.nextButton = mainMenuHelpArrow(panel, w, "NextButton", 1.6f, true);
 		help.previousButton = mainMenuHelpArrow(panel, w, "PreviousButton", -1.6f, false);
-		help.closeButton = mainMenuClose(panel, "CloseButton", 1.6f, 1.8f).gameObject;
+		help.closeButton = closeButton(panel, "CloseButton", 1.6f, 1.8f).gameObject;
 		return w;
 	}
 

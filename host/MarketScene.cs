@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public static partial class Scenes {
 
-	static void BuildMarket() {
+	static void buildMarket() {
 		mainCamera();
 		FadeScript fadeScript = fade("FadeScript");
 
@@ -15,8 +15,7 @@ public static partial class Scenes {
 		Market market = all.AddComponent<Market>();
 		market.fadeScript = fadeScript.gameObject;
 		market.slideSound = sound("Slide");
-		// The market's entry clip slides it in with a sound.
-		Engine.AnimatorEvent(all.AddComponent<Animator>(), "", "playSlideSound", 0.1f);
+		slideIn(all);
 		market.descText = text("Description", all, 0, 3.2f);
 		market.moneyText0 = text("MoneyLabel", all, -0.8f, 4.2f);
 		market.moneyText = text("Money", all, 0.8f, 4.2f);
@@ -48,9 +47,7 @@ public static partial class Scenes {
 		GameObject w = window(name, out panel);
 		text("Header", panel, 0, 1.2f);
 		text("Description1", panel, 0, 0.4f);
-		CloseWindowButton close = button<CloseWindowButton>("CloseButton", panel, 0, -1.2f);
-		close.windowSound = sound("Window");
-		close.clickSound = sound("Click");
+		closeButton(panel, "CloseButton", 0, -1.2f);
 		return w;
 	}
 }

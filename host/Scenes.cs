@@ -16,10 +16,10 @@ public static partial class Scenes {
 		korean.material = new Material();
 		korean.material.name = "KoreanFontMaterial";
 		Engine.RegisterResource("KoreanFont", korean);
-		Engine.RegisterScene("MainMenu", BuildMainMenu);
-		Engine.RegisterScene("StartMenu", BuildStartMenu);
-		Engine.RegisterScene("Market", BuildMarket);
-		Engine.RegisterScene("Game", BuildGame);
+		Engine.RegisterScene("MainMenu", buildMainMenu);
+		Engine.RegisterScene("StartMenu", buildStartMenu);
+		Engine.RegisterScene("Market", buildMarket);
+		Engine.RegisterScene("Game", buildGame);
 	}
 
 	// The orthographic camera every scene has: 10 units high, centred on the origin.
@@ -74,6 +74,23 @@ public static partial class Scenes {
 		AudioClip clip = new AudioClip();
 		clip.name = name;
 		return clip;
+	}
+
+	// A close button two levels under the window root.
+	static CloseWindowButton closeButton(GameObject panel, string name, float x, float y) {
+		CloseWindowButton close = button<CloseWindowButton>(name, panel, x, y);
+		close.windowSound = sound("Window");
+		close.clickSound = sound("Click");
+		return close;
+	}
+
+	// A menu's entry clip: slides it in with a sound, then sends the given methods as it ends.
+	static void slideIn(GameObject root, params string[] atEnd) {
+		Animator slide = root.AddComponent<Animator>();
+		Engine.AnimatorEvent(slide, "", "playSlideSound", 0.1f);
+		foreach (string method in atEnd) {
+			Engine.AnimatorEvent(slide, "", method, 0.5f);
+		}
 	}
 
 	// An object carrying the screen overlay fade.

@@ -11,7 +11,7 @@ public static partial class Scenes {
 	static readonly string[] shopWeaponNames = { "Pistol", "Shotgun", "Uzi", "Rocket", "Crossbow", "Flamethrower", "House", "Turrets" };
 	static readonly int[] shopWeaponNums = { 0, 1, 2, 3, 4, 5, 10, 11 };
 
-	static void BuildStartMenu() {
+	static void buildStartMenu() {
 		mainCamera();
 		FadeScript fadeScript = fade("FadeScript");
 		AudioClip click = sound("Click");
@@ -22,10 +22,7 @@ public static partial class Scenes {
 		AnimatorScript animator = all.AddComponent<AnimatorScript>();
 		animator.fadeScript = fadeScript.gameObject;
 		animator.slideSound = sound("Slide");
-		// The menu's entry clip slides it in with a sound.
-		Animator slide = all.AddComponent<Animator>();
-		Engine.AnimatorEvent(slide, "", "playSlideSound", 0.1f);
-		Engine.AnimatorEvent(slide, "", "animationFinished", 0.5f);
+		slideIn(all, "animationFinished");
 		MenuController menu = obj("MenuController", all, 0, 0).AddComponent<MenuController>();
 
 		// Header: money, level (wave + 1) and games today, each a label and a number.
@@ -77,7 +74,6 @@ public static partial class Scenes {
 			p.propertyNum = i;
 			p.idNum = i;
 			// Drawn only while selected: Start clears the sprite.
-			p.normalButtonSprite = null;
 			p.pressedButtonSprite = sprite("PropertySelected");
 			p.clickSound = click;
 			propertyGroup.buttons[i] = p.gameObject;

@@ -32,7 +32,7 @@ public static class GameData {
 	public const int numEnemies = 12;
 	public static bool[] hasSeenEnemy = new bool[numEnemies];
 
-	// Passed from one scene to the next, not saved
+	// Set on leaving a scene for the next one, not saved
 	public static bool startFade = false;
 
 	// [wave, spawner, k]: read only by GameMaster.generateSpecialWave, which nothing calls
@@ -292,7 +292,8 @@ public static class GameData {
 		PlayerPrefs.Save();
 	}
 
-	// Progress back to a new player's; language, music, noAds, the rate and share flags stay.
+	// Progress back to a new player's; the settings (language, music, noAds, firstPlay, willRate)
+	// and the share date stay.
 	public static void resetAllData() {
 		gameMoney = currentWave = currentWeapon = gameCounter = 0;
 		hasSeenInst = hasSeenRush = toolsHelp = false;

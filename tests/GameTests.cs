@@ -33,15 +33,21 @@ public class GameTests {
 		Engine.Wait(1.2f);
 	}
 
-	static GameMaster master() { return World.Find("GameMaster").GetComponent<GameMaster>(); }
+	static GameMaster master() {
+		return World.Find("GameMaster").GetComponent<GameMaster>();
+	}
 
-	static TowerHurt tower() { return World.Find("Tower").GetComponent<TowerHurt>(); }
+	static TowerHurt tower() {
+		return World.Find("Tower").GetComponent<TowerHurt>();
+	}
 
 	static T[] all<T>() where T : class {
 		return Engine.SceneObjects.Select(o => o.GetComponent<T>()).Where(c => c != null).ToArray();
 	}
 
-	static int count(string name) { return Engine.SceneObjects.Count(o => o.name == name); }
+	static int count(string name) {
+		return Engine.SceneObjects.Count(o => o.name == name);
+	}
 
 	// No more zombies from the wave: the test brings its own.
 	static void quiet() {
@@ -55,7 +61,9 @@ public class GameTests {
 		return z.GetComponent<BaseEnemy>();
 	}
 
-	static bool hurt(BaseEnemy z) { return z == null || z.health < z.maxHealth; }
+	static bool hurt(BaseEnemy z) {
+		return z == null || z.health < z.maxHealth;
+	}
 
 	// Plays as the host's player does: holds the mouse a second on the lowest zombie, until the end.
 	static void fight(float seconds) {
@@ -93,7 +101,7 @@ public class GameTests {
 		return false;
 	}
 
-	// ---- issue 9: a match ----
+	// ---- a match ----
 
 	[Fact]
 	public void StartSetsUpFromTheDataAndOpensTheQueuedWindowsOneByOne() {
@@ -256,7 +264,7 @@ public class GameTests {
 		World.Click("NextButton");
 		Engine.Wait(2);
 		Assert.Equal("StartMenu", Engine.SceneName);
-		// Back on the title, the language can be chosen.
+		// Back on the title after a match, the language can still be chosen.
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Wait(2);
 		World.Click("LanguageButton");
@@ -279,7 +287,7 @@ public class GameTests {
 		Assert.Equal(0, GameData.currentWave);
 	}
 
-	// ---- issue 10: tools, pause and rush ----
+	// ---- tools, pause and rush ----
 
 	[Fact]
 	public void TheRadialAttachesABoughtWeaponAndIsBlockedWhilePaused() {
@@ -465,7 +473,7 @@ public class GameTests {
 		Assert.Equal(1, GameData.gameCounter);
 		Assert.Equal(DateTime.Today, GameData.gameCounterDate);
 
-		// Nor is it on a new day.
+		// A match quit at once on a new day is not a game either.
 		GameData.gameCounter = 3;
 		GameData.gameCounterDate = DateTime.Today.AddDays(-1);
 		GameData.saveAllData();

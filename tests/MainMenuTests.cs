@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The title screen ("MainMenu") as the host loads it: each job of its issue, and the rules for
+/// The title screen ("MainMenu") as the host loads it: each job, and the rules for
 /// the rate prompt, the share reward and the exit interstitial.
 /// </summary>
 public class MainMenuTests {
@@ -48,7 +48,6 @@ public class MainMenuTests {
 		return World.Find("FadeScript").GetComponent<FadeScript>();
 	}
 
-	// Job 1
 	[Fact]
 	public void OpeningFadesInWithSavedLanguageBannerAndMusic() {
 		World.Fresh();
@@ -97,7 +96,6 @@ public class MainMenuTests {
 		Assert.False(isOpen("WindowRate"));
 	}
 
-	// Job 2
 	[Fact]
 	public void PlayAndMarketFadeOutToTheirScenes() {
 		open();
@@ -113,7 +111,6 @@ public class MainMenuTests {
 		Assert.Equal("Market", Engine.SceneName);
 	}
 
-	// Job 3
 	[Fact]
 	public void LanguageChoiceSwitchesTextsSavesAndChangesIcon() {
 		open();
@@ -130,7 +127,6 @@ public class MainMenuTests {
 		Assert.Equal(2, GameData.languageNum);
 	}
 
-	// Job 4
 	[Fact]
 	public void MusicOffShowsCrossAndStaysOffAcrossScenesAndRestart() {
 		open();
@@ -151,7 +147,6 @@ public class MainMenuTests {
 		Assert.True(musicPlaying());
 	}
 
-	// Job 5
 	[Fact]
 	public void HelpPagesArrowsAndClose() {
 		open();
@@ -190,7 +185,6 @@ public class MainMenuTests {
 		Assert.True(enabled("AllAnimator/HelpButton"));
 	}
 
-	// Job 6
 	[Fact]
 	public void RateButtonsOpenTheStoreAndPromptYesNeverAsksAgain() {
 		open();
@@ -224,7 +218,6 @@ public class MainMenuTests {
 		Assert.False(isOpen("WindowRate"));
 	}
 
-	// Job 7
 	[Fact]
 	public void ShareAddsCoinsOnceADay() {
 		open();
@@ -244,7 +237,6 @@ public class MainMenuTests {
 		Assert.Equal(GameData.amountFacebook, GameData.gameMoney);
 	}
 
-	// Job 8
 	[Fact]
 	public void EscapeOpensExitNoClosesYesQuits() {
 		open();

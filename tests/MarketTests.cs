@@ -29,7 +29,6 @@ public class MarketTests {
 		return true;
 	}
 
-	// Job 1
 	[Fact]
 	public void OpeningChecksBillingThenEnablesTheShop() {
 		open(1234);
@@ -45,7 +44,6 @@ public class MarketTests {
 		Assert.True(World.Find("AllAnimator").GetComponent<Market>().canExit);
 	}
 
-	// Job 2
 	[Fact]
 	public void UnpaidPurchaseShowsErrorAndGivesNoCoins() {
 		open(100);
@@ -64,7 +62,6 @@ public class MarketTests {
 		Assert.False(GameData.noAds);
 	}
 
-	// Job 3
 	[Fact]
 	public void PaidPurchaseAddsItsCoinsRemovesAdsAndSaysDelivered() {
 		open(100);
@@ -99,7 +96,6 @@ public class MarketTests {
 		Assert.Null(Engine.FindActive("MarketWindowLoading(Clone)"));
 	}
 
-	// Job 4
 	[Fact]
 	public void BillingNotSupportedShowsTheUnavailableWindow() {
 		World.Fresh();
@@ -111,7 +107,6 @@ public class MarketTests {
 		Assert.True(buttonsEnabled(false));
 	}
 
-	// Job 5
 	[Fact]
 	public void EscapeFadesBackToStartMenu() {
 		open();

@@ -33,7 +33,7 @@ public class StartMenuTests {
 		return (float) GameData.gameMoney;
 	}
 
-	// Every control that a shop window disables.
+	// Controls that a shop window disables.
 	static bool controlsEnabled() {
 		bool all = enabled("AllAnimator/UpgradeButton") && enabled("AllAnimator/GoButton");
 		foreach (string w in new[] { "Pistol", "Shotgun", "House", "Turrets" }) {
@@ -43,7 +43,7 @@ public class StartMenuTests {
 		return all;
 	}
 
-	// Job 1: texts in the saved language, the money and the banner.
+	// Texts in the saved language, the money and the banner.
 	[Fact]
 	public void OpeningShowsSavedProgressInSavedLanguage() {
 		World.Fresh();
@@ -83,7 +83,7 @@ public class StartMenuTests {
 		Assert.Equal("hidden", GoogleMobileAds.Common.DummyClient.bannerState());
 	}
 
-	// Job 2: weapons, house and turrets panels; a property's description toggles.
+	// Weapons, house and turrets panels; a property's description toggles.
 	[Fact]
 	public void SelectingShowsPropertiesPricesAndDescriptions() {
 		open(0);
@@ -117,7 +117,7 @@ public class StartMenuTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 3: an upgrade is paid, levels up and is saved; at the top the button is disabled.
+	// An upgrade is paid, levels up and is saved; at the top the button is disabled.
 	[Fact]
 	public void BuyingUpgradesUpToTheMaxLevel() {
 		open(1000000);
@@ -149,7 +149,7 @@ public class StartMenuTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 4: a weapon and the turrets are paid, owned, saved and then show their properties.
+	// A weapon and the turrets are paid, owned, saved and then show their properties.
 	[Fact]
 	public void BuyingAWeaponAndTheTurrets() {
 		open(1000000);
@@ -172,7 +172,7 @@ public class StartMenuTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 5: no money: the window disables the shop; Close enables it, To Market leaves.
+	// No money: the window disables the shop; Close enables it, To Market leaves.
 	[Fact]
 	public void NotEnoughMoneyWindowClosesOrGoesToMarket() {
 		open(0);
@@ -200,7 +200,7 @@ public class StartMenuTests {
 		Assert.Equal("Market", Engine.SceneName);
 	}
 
-	// Job 6: the money button opens the same window with the get-more-money texts.
+	// The money button opens the same window with the get-more-money texts.
 	[Fact]
 	public void MoneyButtonOpensGetMoreMoneyWindow() {
 		open(0);
@@ -215,7 +215,7 @@ public class StartMenuTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 7: reset shows a new player's progress; the debug buttons change money and wave.
+	// Reset shows a new player's progress; the debug buttons change money and wave.
 	[Fact]
 	public void ResetAndDebugButtons() {
 		World.Fresh();
@@ -247,7 +247,7 @@ public class StartMenuTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 8: Go fades into the match; Escape fades back to the title screen.
+	// Go fades into the match; Escape fades back to the title screen.
 	[Fact]
 	public void GoStartsTheMatchAndEscapeGoesBack() {
 		open(0);

@@ -34,12 +34,6 @@ public static class World {
 		GameData.readAllData();
 	}
 
-	// A fresh world with the given scene loaded.
-	public static void Load(string scene) {
-		Fresh();
-		Engine.LoadScene(scene);
-	}
-
 	public static GameObject Find(string path) {
 		GameObject go = Engine.FindActive(path);
 		Assert.True(go != null, "no active object " + path);

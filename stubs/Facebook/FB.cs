@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using Facebook;
 
 public static class FB {
-	public const string localUser = "local_user";
+	const string localUser = "local_user";
 
 	static bool initialized, loggedIn;
 	static int lastId;

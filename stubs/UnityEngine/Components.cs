@@ -32,7 +32,9 @@ namespace UnityEngine {
 			get { return layerName; }
 			set {
 				layerName = value ?? "Default";
-				if (!sortingLayers.Contains(layerName)) sortingLayers.Add(layerName);
+				if (!sortingLayers.Contains(layerName)) {
+					sortingLayers.Add(layerName);
+				}
 			}
 		}
 
@@ -97,15 +99,21 @@ namespace UnityEngine {
 		// Sound runs in real time: a clip that doesn't loop ends after its length.
 		public bool isPlaying {
 			get {
-				if (!playing || clip == null) return false;
-				if (loop) return true;
+				if (!playing || clip == null) {
+					return false;
+				}
+				if (loop) {
+					return true;
+				}
 				float p = Math.Abs(pitch) > 0.01f ? Math.Abs(pitch) : 0.01f;
 				return Time.realtimeSinceStartup - playStart < clip.length / p;
 			}
 		}
 
 		public void Play() {
-			if (clip == null) return;
+			if (clip == null) {
+				return;
+			}
 			playing = true;
 			playStart = Time.realtimeSinceStartup;
 		}
@@ -113,14 +121,16 @@ namespace UnityEngine {
 		public void Stop() { playing = false; }
 
 		protected internal override void OnEngineAwake() {
-			if (playOnAwake && clip != null && enabled) Play();
+			if (playOnAwake && clip != null && enabled) {
+				Play();
+			}
 		}
 
 		// Unity plays the clip on a temporary object; here it is only logged for the host.
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) {
-			Engine.LogSound(clip.name);
+			Engine.logSound(clip.name);
 		}
 	}
 
@@ -141,56 +151,56 @@ namespace UnityEngine {
 		}
 
 		// Emitting, or its last particles (startLifetime) are not yet gone.
-		public bool IsAlive() { return IsAlive(true); }
-
-		public bool IsAlive(bool withChildren) {
-			if (!withChildren) return aliveSelf();
+		// With its children, as Unity's default.
+		public bool IsAlive() {
 			foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>()) {
-				if (ps.aliveSelf()) return true;
+				if (ps.aliveSelf()) {
+					return true;
+				}
 			}
 			return false;
 		}
 
 		bool aliveSelf() {
-			if (isPlaying) return true;
+			if (isPlaying) {
+				return true;
+			}
 			float end = playing ? playStart + duration : stopTime;
 			return Time.time - end < startLifetime;
 		}
 
-		public void Play() { Play(true); }
-
-		public void Play(bool withChildren) {
-			if (!withChildren) {
-				playSelf();
-				return;
+		public void Play() {
+			foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>()) {
+				ps.playSelf();
 			}
-			foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>()) ps.playSelf();
 		}
 
 		void playSelf() {
-			if (isPlaying) return;
+			if (isPlaying) {
+				return;
+			}
 			playing = true;
 			playStart = Time.time;
 		}
 
-		public void Stop() { Stop(true); }
-
-		public void Stop(bool withChildren) {
-			if (!withChildren) {
-				stopSelf();
-				return;
+		public void Stop() {
+			foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>()) {
+				ps.stopSelf();
 			}
-			foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>()) ps.stopSelf();
 		}
 
 		void stopSelf() {
-			if (!playing) return;
+			if (!playing) {
+				return;
+			}
 			stopTime = isPlaying ? Time.time : playStart + duration;
 			playing = false;
 		}
 
 		protected internal override void OnEngineAwake() {
-			if (playOnAwake) playSelf();
+			if (playOnAwake) {
+				playSelf();
+			}
 		}
 	}
 
@@ -215,7 +225,8 @@ namespace UnityEngine {
 		public string name { get { return anim.names[index]; } }
 		public float length { get { return anim.clips[index].length; } }
 		public float time { get { return anim.times[index]; } set { anim.times[index] = value; } }
-		public float speed { get { return anim.speeds[index]; } set { anim.speeds[index] = value; } }
+		// Set by the game's AnimationExtensions; nothing here advances the time by itself.
+		public float speed { set { } }
 	}
 
 	// Play only chooses the state that Sample poses; nothing advances its time by itself (the
@@ -226,7 +237,6 @@ namespace UnityEngine {
 		internal string[] names = new string[0];
 		internal AnimationClip[] clips = new AnimationClip[0];
 		internal float[] times = new float[0];
-		internal float[] speeds = new float[0];
 		int lastPlayed = -1;
 
 		public void AddClip(AnimationClip newClip, string newName) {
@@ -236,9 +246,7 @@ namespace UnityEngine {
 				Array.Resize(ref names, i + 1);
 				Array.Resize(ref clips, i + 1);
 				Array.Resize(ref times, i + 1);
-				Array.Resize(ref speeds, i + 1);
 				names[i] = newName;
-				speeds[i] = 1f;
 			}
 			clips[i] = newClip;
 		}

@@ -176,7 +176,6 @@ namespace UnityEngine {
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -184,9 +183,8 @@ namespace UnityEngine {
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
-		// Called once when the object first becomes active in the scene, and on each enabling.
+		// Called once when the object first becomes active in the scene.
 		protected internal virtual void OnEngineAwake() { }
-		protected internal virtual void OnEngineEnable() { }
 	}
 
 	public class Behaviour : Component {
@@ -220,27 +218,23 @@ namespace UnityEngine {
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
+		// Setting it keeps the world position, rotation and scale, as Unity does.
 		public Transform parent {
 			get { return parentValue; }
-			set { SetParent(value, true); }
-		}
-
-		// Keeps the world position, rotation and scale unless told otherwise, as Unity does.
-		public void SetParent(Transform p, bool worldPositionStays) {
-			Vector3 pos = position;
-			Quaternion rot = rotation;
-			Vector3 scale = lossyScale;
-			if (parentValue != null) {
-				parentValue.children.Remove(this);
-			}
-			parentValue = p;
-			if (p != null) {
-				p.children.Add(this);
-			}
-			if (worldPositionStays) {
+			set {
+				Vector3 pos = position;
+				Quaternion rot = rotation;
+				Vector3 scale = lossyScale;
+				if (parentValue != null) {
+					parentValue.children.Remove(this);
+				}
+				parentValue = value;
+				if (value != null) {
+					value.children.Add(this);
+				}
 				position = pos;
 				rotation = rot;
-				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
 				localScale = new Vector3(divide(scale.x, ps.x), divide(scale.y, ps.y), divide(scale.z, ps.z));
 			}
 		}

@@ -194,7 +194,7 @@ namespace UnityEngine {
 			frame();
 		}
 
-		internal static void LogSound(string name) { Sounds.Add(name); }
+		internal static void logSound(string name) { Sounds.Add(name); }
 
 		// Starts a new log of sounds and URLs.
 		public static void TakeLog() {
@@ -388,11 +388,15 @@ namespace UnityEngine {
 				return m.Invoke(target, ps.Length == 0 ? null : new object[] { value });
 			} catch (TargetInvocationException e) {
 				Exception inner = e.InnerException ?? e;
-				string text = target.GetType().Name + "." + name + ": " + inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace;
-				Errors.Add(text);
-				Console.Error.WriteLine(text);
+				error(target.GetType().Name + "." + name, inner);
 				return null;
 			}
+		}
+
+		static void error(string where, Exception e) {
+			string text = where + ": " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
+			Errors.Add(text);
+			Console.Error.WriteLine(text);
 		}
 
 		internal static void sendMessage(GameObject go, string name, object value) {
@@ -428,12 +432,8 @@ namespace UnityEngine {
 			if (m != null) {
 				invoke(m, "Awake", null);
 			}
-			Behaviour b = c as Behaviour;
-			if (!c.destroyed && c.gameObject.live && (b == null || b.enabledValue)) {
-				c.OnEngineEnable();
-				if (m != null) {
-					invoke(m, "OnEnable", null);
-				}
+			if (!c.destroyed && c.gameObject.live) {
+				enableComponent(c);
 			}
 		}
 
@@ -462,7 +462,6 @@ namespace UnityEngine {
 			if (b != null && !b.enabledValue) {
 				return;
 			}
-			c.OnEngineEnable();
 			if (c is MonoBehaviour) {
 				invoke((MonoBehaviour)c, "OnEnable", null);
 			}
@@ -757,9 +756,7 @@ namespace UnityEngine {
 				try {
 					moved = top.MoveNext();
 				} catch (Exception e) {
-					string text = co.owner.GetType().Name + " coroutine: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
-					Errors.Add(text);
-					Console.Error.WriteLine(text);
+					error(co.owner.GetType().Name + " coroutine", e);
 					co.stack.Clear();
 					break;
 				}

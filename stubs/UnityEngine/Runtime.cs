@@ -18,7 +18,7 @@ namespace UnityEngine {
 
 		internal static void reset() {
 			time = deltaTime = realtimeSinceStartup = 0f;
-			fixedDeltaTime = 0.02f;
+			fixedDeltaTime = Engine.FrameTime;
 			timeScale = 1f;
 		}
 	}
