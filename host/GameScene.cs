@@ -150,6 +150,7 @@ public static partial class Scenes {
 		ps.emissionRate = 30;
 		StickyBomb sb = bomb.AddComponent<StickyBomb>();
 		sb.canHit = gameEnemyMask;
+		sb.slowTime = 6;
 
 		StickyBombButton glue = gameButton<StickyBombButton>("GlueButton", null, 1.6f, -4.5f, 0.35f);
 		glue.bombPrefab = bomb;
@@ -381,8 +382,9 @@ public static partial class Scenes {
 		GameObject rushBar = obj("RushTimeBar", rush, 0, -0.3f);
 		rushBar.AddComponent<SpriteRenderer>().sprite = sprite("RushTimeBar");
 		text("MoneyText", rushBar, 0, 0);
-		rush.AddComponent<RushTimeAnim>();
+		rush.AddComponent<RushTimeAnim>().rushSound = sound("RushSound");
 		Animator ra = rush.AddComponent<Animator>();
+		Engine.AnimatorEvent(ra, "", "playAttackSound", 0.2f);
 		Engine.AnimatorEvent(ra, "", "finishAnim", 2.5f);
 		gm.rushTimePrefab = rush;
 	}

@@ -158,6 +158,9 @@ public static class AdsManager  {
 		Debug.Log("HandleInterstitialFailedToLoad event received with message: "
           + args.Message);
       requestingInterstitial=false;
+      // Dropped, so the next tryShowInterstitial or menu start requests a new one.
+      interstitial.Destroy();
+      interstitial=null;
   }
 
   public static void HandleInterstitialOpened(object sender, EventArgs args){
@@ -171,6 +174,7 @@ public static class AdsManager  {
   public static void HandleInterstitialClosed(object sender, EventArgs args){
 		Debug.Log("HandleInterstitialClosed event received");
     showingInterstitial=false;
+    interstitial.Destroy();
     
     //reload another ad after first closes, exiting app for interstitial exit ad
     if(!willExit)

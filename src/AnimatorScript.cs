@@ -20,10 +20,10 @@ public class AnimatorScript : MonoBehaviour {
     fade.StartFade( new Color(0, 0, 0, 0), 1);
 
     if(GameData.noAds == false){
-      // With no banner yet, one is requested only while requestingBanner is set. An existing
+      // With no banner yet, one is requested unless a request is already in flight. An existing
       // banner is simply shown.
       if(AdsManager.bannerView == null){
-        if(AdsManager.requestingBanner == true){
+        if(AdsManager.requestingBanner == false){
           AdsManager.requestBanner();
         }
       }else{  
@@ -39,7 +39,7 @@ public class AnimatorScript : MonoBehaviour {
     // The level loads only after the fade to black has finished.
     if(clickedSomething && fade.doingFade == false){
       if(hideBanner == true && AdsManager.bannerView != null){
-        AdsManager.bannerView.Show();
+        AdsManager.bannerView.Hide();
       }
       Application.LoadLevel(level);
     }

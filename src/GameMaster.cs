@@ -554,8 +554,8 @@ public class GameMaster : MonoBehaviour {
 			}
 		}
 		// alreadyWon makes sure waitAndWin starts only once, even though enemiesLeft stays at 0
-		// for later frames.
-		if (enemiesLeft == 0 && !alreadyWon) {
+		// for later frames. A dead player's match is lost, whatever dies after.
+		if (enemiesLeft == 0 && !alreadyWon && !playerDead) {
 			alreadyWon = true;
 			StartCoroutine ("waitAndWin");
 		}
@@ -577,7 +577,7 @@ public class GameMaster : MonoBehaviour {
 		// Maps health/maxHealth to the bar's width. Lerp clamps, so overheal or negative health
 		// stays between 0 and full width.
 		float newHealthBarScale = Mathf.Lerp (0, healthBarScale, health / maxHealth);
-		healthBar.transform.localScale = new Vector3 (newHealthBarScale, healthBarScale, 1);
+		healthBar.transform.localScale = new Vector3 (newHealthBarScale, healthBar.transform.localScale.y, 1);
 	}
 
 	public void updateMoneyText() {
@@ -589,6 +589,10 @@ public class GameMaster : MonoBehaviour {
 	}
 
 	public void playerDied() {
+		// A won match stays won: a spit still in flight does not end it again.
+		if (alreadyWon) {
+			return;
+		}
 		playerDead = true;
 		dataBeforeFinish ();
 		makeWindow ("StartMenu", 1);

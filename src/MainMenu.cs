@@ -36,8 +36,7 @@ public class MainMenu : MonoBehaviour
 			if(AdsManager.bannerView == null && !AdsManager.requestingBanner) {
 				AdsManager.requestBanner();
 			} else {
-				// This branch is also taken while a banner request is still in flight, when
-				// bannerView can still be null.
+				// requestBanner sets bannerView as it sets requestingBanner, so it is never null here.
 				AdsManager.bannerView.Show();
 			}
 			if(AdsManager.interstitial == null && !AdsManager.requestingInterstitial) {
@@ -82,7 +81,7 @@ public class MainMenu : MonoBehaviour
 		}
 		// Escape opens the exit prompt only when no other window is open, so repeated presses
 		// don't stack windows.
-		if (FacebookManager.isInit && Input.GetKeyDown(KeyCode.Escape) && windowInstance == null) {
+		if (Input.GetKeyDown(KeyCode.Escape) && windowInstance == null) {
 			disableButtons();
 			makeWindowExit();
 		}

@@ -58,9 +58,13 @@ public class MissileScript : MonoBehaviour {
         for(int i = 0; i < hits.Length; i++){
           // The direct target was already hurt at full power. Splash deals bulletPower/2.5 and
           // pushBack/1.5 away from the blast centre: 1 and 100 become 0.4 and about 66.7.
-          if(hits[i].gameObject != enemyHit){
+          GameObject splashHit = hits[i].gameObject;
+          while(splashHit.transform.parent != null){
+            splashHit = splashHit.transform.parent.gameObject;
+          }
+          if(splashHit != enemyHit){
             Vector3 origVec = hits[i].transform.position - transform.position;
-            BaseEnemy be = hits[i].gameObject.GetComponent<BaseEnemy>();
+            BaseEnemy be = splashHit.GetComponent<BaseEnemy>();
             if(be != null){ 
               be.hurt(bulletPower/2.5f, pushBack/1.5f, origVec.normalized);
             }

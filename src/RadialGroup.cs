@@ -38,11 +38,12 @@ public class RadialGroup : MonoBehaviour {
 	/// untouched.
 	/// </summary>
 	public void select(int n) {
-		selectedButton = buttons[n];
 		for(int i = 0; i < buttons.Length; i++) {
 			if(i != n) {
 				buttons[i].GetComponent<RadialButton>().unselect();
 			}
 		}
+		// Set after the others are unselected, as their unselect clears it.
+		selectedButton = buttons[n];
 	}
 }

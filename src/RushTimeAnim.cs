@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class RushTimeAnim: MonoBehaviour {    
-    private AudioClip rushSound;
+    public AudioClip rushSound;
     private float rushVolume = 1.0f;
 	// Use this for initialization
 	void Start () {

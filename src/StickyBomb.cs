@@ -29,9 +29,9 @@ public class StickyBomb : MonoBehaviour {
           enemyHit = enemyHit.transform.parent.gameObject;
         }
         BaseEnemy be = enemyHit.GetComponent<BaseEnemy>();
-        // Only enemies not already slowed are slowed, and always for 6 here.
+        // Only enemies not already slowed are slowed, for slowTime seconds.
         if(be.isSlow == false){
-          be.slowDown(6f);
+          be.slowDown(slowTime);
         }
     }
   }

@@ -179,6 +179,15 @@ public class GameTests {
 			// Near the house: the flame reaches a metre and a half.
 			BaseEnemy a = spawn("BigZombiePrefab", -0.3f, -1.6f);
 			BaseEnemy b = spawn("BigZombiePrefab", -1.1f, -1.5f);
+			if (w == 3) {
+				// b's collider on a child part, which the splash reaches too.
+				UnityEngine.Object.Destroy(b.GetComponent<CircleCollider2D>());
+				GameObject part = new GameObject("Part");
+				part.layer = b.gameObject.layer;
+				part.transform.parent = b.transform;
+				part.transform.localPosition = Vector3.zero;
+				part.AddComponent<CircleCollider2D>().radius = 0.4f;
+			}
 			Engine.Step();
 			bool fired = false;
 			Assert.True(holdUntil(a, () => (fired |= count(shots[w]) >= atOnce[w]) && hurt(a)), "weapon " + w);
@@ -250,6 +259,9 @@ public class GameTests {
 		play();
 		fight(90);
 		Assert.True(GameMaster.alreadyWon, "won");
+		// A spit landing after the win does not end the match again.
+		tower().getHurt(100);
+		Engine.Wait(2.5f);
 		Assert.Null(Engine.FindActive("YouLost"));
 		World.Find("EndWindow(Clone)/Panel/YouWon");
 		Assert.Equal("5", World.Text("ZombiesVar"));
@@ -280,6 +292,12 @@ public class GameTests {
 		Engine.Wait(60);
 		Assert.True(GameMaster.playerDead, "dead");
 		Assert.Equal(0, tower().health);
+		// Zombies that die after the tower do not win the lost match.
+		foreach (BaseEnemy z in all<BaseEnemy>()) {
+			z.hurt(100, 0, Vector3.up);
+		}
+		Engine.Wait(2.5f);
+		Assert.Equal(0, GameMaster.enemiesLeft);
 		World.Find("EndWindow(Clone)/Panel/YouLost");
 		Assert.Null(Engine.FindActive("YouWon"));
 		GameData.readAllData();

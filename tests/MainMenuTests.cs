@@ -277,5 +277,11 @@ public class MainMenuTests {
 		open(() => GameData.firstPlay = false);
 		exitAfter(60);
 		Assert.Equal(1, DummyClient.interstitialsShown);
+		// One that failed to load is asked for again when the menu next opens.
+		open(() => { GameData.firstPlay = false; DummyClient.interstitialsFailForTest = true; });
+		DummyClient.interstitialsFailForTest = false;
+		Engine.LoadScene("MainMenu");
+		exitAfter(60);
+		Assert.Equal(1, DummyClient.interstitialsShown);
 	}
 }

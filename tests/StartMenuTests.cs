@@ -72,7 +72,9 @@ public class StartMenuTests {
 	}
 
 	[Fact]
-	public void OpeningWithNoAdsLeavesTheBannerHidden() {
+	public void OpeningRequestsABannerAndNoAdsLeavesItHidden() {
+		open(0);
+		Assert.Equal("shown", GoogleMobileAds.Common.DummyClient.bannerState());
 		World.Fresh();
 		AdsManager.requestBanner();
 		AdsManager.bannerView.Hide();
@@ -88,6 +90,7 @@ public class StartMenuTests {
 	public void SelectingShowsPropertiesPricesAndDescriptions() {
 		open(0);
 		World.Click("AllAnimator/Weapons/Shotgun");
+		Assert.Same(World.Find("AllAnimator/Weapons/Shotgun"), World.Find("AllAnimator/Weapons").GetComponent<RadialGroup>().selectedButton);
 		Assert.Equal("Shotgun", World.Text("AllAnimator/WeaponName"));
 		Assert.Equal(GameData.buyWeaponPrices[1].ToString(), World.Text("AllAnimator/WeaponPrice"));
 		Assert.False(active("AllAnimator/Properties"));

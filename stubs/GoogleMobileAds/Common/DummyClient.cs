@@ -10,6 +10,8 @@ namespace GoogleMobileAds.Common {
 		static List<DummyClient> banners = new List<DummyClient>();
 		// Host and tests: interstitials shown since the last reset.
 		public static int interstitialsShown;
+		// Tests: interstitials fail to load while this is set.
+		public static bool interstitialsFailForTest;
 
 		IAdListener listener;
 		bool isBanner, loaded, visible;
@@ -37,6 +39,7 @@ namespace GoogleMobileAds.Common {
 		public static void resetForTest() {
 			banners.Clear();
 			interstitialsShown = 0;
+			interstitialsFailForTest = false;
 		}
 
 		public void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position) {
@@ -50,6 +53,10 @@ namespace GoogleMobileAds.Common {
 
 		// A loaded banner appears at once, as the network's banners do.
 		public void LoadAd(AdRequest request) {
+			if(!isBanner && interstitialsFailForTest) {
+				listener.FireAdFailedToLoad("No fill");
+				return;
+			}
 			loaded = true;
 			if(isBanner && !banners.Contains(this)) {
 				banners.Add(this);
