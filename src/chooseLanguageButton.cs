@@ -18,10 +18,10 @@ public class chooseLanguageButton : BaseButton
     {
         GameData.languageNum = languageNum;
         GameData.saveAllData();
-        GameObject gameObject = GameObject.Find("AllAnimator");
-        if (gameObject != null)
+        GameObject allAnimator = GameObject.Find("AllAnimator");
+        if (allAnimator != null)
         {
-            gameObject.GetComponent<MainMenu>().initStrings();
+            allAnimator.GetComponent<MainMenu>().initStrings();
         }
         languageButton.GetComponent<LanguageButton>().clickAction();
         languageButton.GetComponent<LanguageButton>().updateIcon();

@@ -16,8 +16,8 @@ public class openHelpButton : BaseButton
 
     public override void clickAction()
     {
-        MainMenu component = mainMenu.GetComponent<MainMenu>();
-        component.disableButtons();
-        component.makeHelpWindow();
+        MainMenu menu = mainMenu.GetComponent<MainMenu>();
+        menu.disableButtons();
+        menu.makeHelpWindow();
     }
 }
