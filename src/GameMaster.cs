@@ -135,7 +135,7 @@ public class GameMaster : MonoBehaviour {
 			}
 		}else
 		{
-			GameObject tagObject=Instantiate (levelTagPrefab) as GameObject;
+			Instantiate (levelTagPrefab);
 			doubleMoney= false;
 		}
 		// The wave must be generated before updateLeftText and openNextWindow, because it fills
@@ -444,9 +444,9 @@ public class GameMaster : MonoBehaviour {
 				// The halo sprite and colour come from the template's first grandchild. Without
 				// one, the halo is made fully transparent.
 				if (subCannonT.childCount > 0) {
-					Transform shootHoloT = subCannonT.GetChild(0);
-					shootingIndicatorT.gameObject.GetComponent<SpriteRenderer> ().sprite = shootHoloT.gameObject.GetComponent<SpriteRenderer> ().sprite;
-					shootingIndicatorT.gameObject.GetComponent<SpriteRenderer> ().color = shootHoloT.gameObject.GetComponent<SpriteRenderer> ().color;
+					Transform shootHaloT = subCannonT.GetChild(0);
+					shootingIndicatorT.gameObject.GetComponent<SpriteRenderer> ().sprite = shootHaloT.gameObject.GetComponent<SpriteRenderer> ().sprite;
+					shootingIndicatorT.gameObject.GetComponent<SpriteRenderer> ().color = shootHaloT.gameObject.GetComponent<SpriteRenderer> ().color;
 				} else {
 					shootingIndicatorT.gameObject.GetComponent<SpriteRenderer> ().sprite = null;
 					shootingIndicatorT.gameObject.GetComponent<SpriteRenderer> ().color = new Color(0, 0, 0, 0);
@@ -675,8 +675,8 @@ public class GameMaster : MonoBehaviour {
 			number.GetComponent<TextScript> ().changeText (gameMoney.ToString());
 		}
 
-			GameObject previousButton = window.transform.Find ("NextButton").gameObject;
-			previousButton.GetComponent<GoToButton> ().level = "StartMenu";
+			GameObject nextButton = window.transform.Find ("NextButton").gameObject;
+			nextButton.GetComponent<GoToButton> ().level = "StartMenu";
 		// Title 0 is a win and hides the "lost" banner; title 1 is a loss and hides the "won"
 		// banner.
 		if (title == 0) {
@@ -694,13 +694,13 @@ public class GameMaster : MonoBehaviour {
 	//Se encarga de lidiar con las ventanas de los zombies
 	IEnumerator makeEnemyWindow(int enemy, bool pauseWindow) {
 		windowOpen = true;
-		GameObject windowprefab = null;
+		GameObject windowRoot = null;
 		if (!pauseWindow) {
-			windowprefab = Instantiate (enemyWindowPrefab, new Vector3 (0f, 1f, -3.2f), Quaternion.identity) as GameObject;
+			windowRoot = Instantiate (enemyWindowPrefab, new Vector3 (0f, 1f, -3.2f), Quaternion.identity) as GameObject;
 		} else {
-			windowprefab = Instantiate (pauseWindowPrefab, new Vector3 (0f, 1f, -3.2f), Quaternion.identity) as GameObject;
+			windowRoot = Instantiate (pauseWindowPrefab, new Vector3 (0f, 1f, -3.2f), Quaternion.identity) as GameObject;
 		}
-		GameObject window = pauseWindowInstance = windowprefab.transform.GetChild (0).gameObject;
+		GameObject window = pauseWindowInstance = windowRoot.transform.GetChild (0).gameObject;
 		GameObject text = window.transform.Find("ZombieName1").gameObject;
 		text.GetComponent<TextScript> ().changeText (GameStrings.getZombie (enemy, 0));
 		text = window.transform.Find("ZombieName2").gameObject;
@@ -756,7 +756,7 @@ public class GameMaster : MonoBehaviour {
 		enemyIcon.transform.localScale = enemySprite.localScale;
 		enemyIcon.transform.parent = enemySprite;
 
-		StartCoroutine (windowprefab.GetComponent<Animation> ().Play ("OpenWindow", false, null));
+		StartCoroutine (windowRoot.GetComponent<Animation> ().Play ("OpenWindow", false, null));
 		while (fadeScript.doingFade) {
 			yield return null;
 		}
