@@ -8,7 +8,7 @@ public class ShieldButton : BaseButton {
     private GameObject shield;
     private Animator animator;
     private float timeToReuse = 30.0f;    
-    private float timePassed1, timePassed2;    
+    private float shieldTimePassed, timePassed;    
 	// Use this for initialization
 	protected override void Start () {
         base.Start();
@@ -35,7 +35,7 @@ public class ShieldButton : BaseButton {
     {
         disable();        
         animator.SetTrigger("appearShield");
-        timePassed1 = timePassed2 = 0.0f;
+        shieldTimePassed = timePassed = 0.0f;
         towerHurt.hasShield = true;
         GetComponent<AudioSource>().Play();
         StartCoroutine("putShield");
@@ -45,9 +45,9 @@ public class ShieldButton : BaseButton {
 
     IEnumerator putShield()
     {
-        while(timePassed1 < GameData.getHouseProperty(0, 3))
+        while(shieldTimePassed < GameData.getHouseProperty(0, 3))
         {
-            timePassed1 += Time.deltaTime;
+            shieldTimePassed += Time.deltaTime;
             yield return 0;
         }
         towerHurt.hasShield = false;
@@ -56,9 +56,9 @@ public class ShieldButton : BaseButton {
 
     IEnumerator countdownActivate()
     {
-        while(timePassed2 < timeToReuse)
+        while(timePassed < timeToReuse)
         {
-            float aux = timePassed2 / timeToReuse;
+            float aux = timePassed / timeToReuse;
             aux = Mathf.Lerp(0.2f, 0.55f, aux);
             Color auxColor = spriterenderer.color;
             spriterenderer.color = new Color(auxColor.r, auxColor.g, auxColor.b, aux);
@@ -66,7 +66,7 @@ public class ShieldButton : BaseButton {
             {
                 childs.color = new Color(auxColor.r, auxColor.g, auxColor.b, aux);
             }
-            timePassed2 += Time.deltaTime;
+            timePassed += Time.deltaTime;
             yield return 0;
         }
         enable();        
