@@ -21,8 +21,7 @@ public class ControlCannon : MonoBehaviour {
         {
             if (Input.GetMouseButton(0))
             {
-                Vector3 targetPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                updateTarget(targetPos);
+                updateTarget(Camera.main.ScreenToWorldPoint(Input.mousePosition));
             }
             else
             {

@@ -19,7 +19,7 @@ public class LevelTag : MonoBehaviour {
         pos.x += 1.2f;
         for(int i = valors.Length-1	; i >= 0; i--)
         {                        
-            GameObject currentNumber = Instantiate(numberPrefabs[ (int) (valors[i] - '0')], pos, Quaternion.identity) as GameObject;
+            GameObject currentNumber = Instantiate(numberPrefabs[valors[i] - '0'], pos, Quaternion.identity) as GameObject;
             currentNumber.transform.parent = numbers.transform;
             pos.x += 0.65f;
         }

@@ -99,8 +99,7 @@ public class facebookButton : BaseButton
     private void callFeedPublish()
     {
         string text = "I just smashed " + GameData.gameMoney + " friends! Can you beat it?";
-        FacebookDelegate callback = feedCallback;
-        FB.Feed(string.Empty, "https://play.google.com/store/apps/details?id=com.TorraVik.ZombieAttack", "Checkout my Friend Smash greatness!", text, string.Empty, "http://images.example/share.png", string.Empty, string.Empty, string.Empty, string.Empty, null, callback);
+        FB.Feed(string.Empty, "https://play.google.com/store/apps/details?id=com.TorraVik.ZombieAttack", "Checkout my Friend Smash greatness!", text, string.Empty, "http://images.example/share.png", string.Empty, string.Empty, string.Empty, string.Empty, null, feedCallback);
     }
 
     private void feedCallback(FBResult result)
