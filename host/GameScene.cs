@@ -129,8 +129,8 @@ public static partial class Scenes {
 
 		GameObject radial = obj("WeaponRadial", null, 0, 0, -0.5f);
 		RadialGroup group = radial.AddComponent<RadialGroup>();
-		group.buttons = new GameObject[6];
-		for (int i = 0; i < 6; i++) {
+		group.buttons = new GameObject[GameData.numWeapons];
+		for (int i = 0; i < GameData.numWeapons; i++) {
 			chooseWeaponRadial b = gameButton<chooseWeaponRadial>("Weapon" + gameWeaponNames[i], radial, -2.4f, -3.5f + 0.7f * i, 0.3f);
 			b.weaponNum = i;
 			b.normalButtonSprite = b.GetComponent<SpriteRenderer>().sprite;
@@ -190,8 +190,8 @@ public static partial class Scenes {
 
 		AudioClip attackSound = sound("ZombieHit");
 		AudioClip dieSound = sound("ZombieDie");
-		gm.spawners = new GameObject[12];
-		for (int i = 0; i < 12; i++) {
+		gm.spawners = new GameObject[GameData.numEnemies];
+		for (int i = 0; i < GameData.numEnemies; i++) {
 			string name = gameZombieName(i);
 			GameObject z = gameZombie(name + "ZombiePrefab", i % 4, i / 4, spit, boom);
 			BaseEnemy be = z.GetComponent<BaseEnemy>();
@@ -270,7 +270,7 @@ public static partial class Scenes {
 	static void gameWeaponResources() {
 		float[] scales = { 1, 1.1f, 1, 1.2f, 1.1f, 1.1f };
 		float[] ends = { 0.6f, 0.65f, 0.6f, 0.7f, 0.6f, 0.7f };
-		for (int i = 0; i < 6; i++) {
+		for (int i = 0; i < GameData.numWeapons; i++) {
 			GameObject c = Engine.Prefab(gameWeaponNames[i] + "CannonPrefab");
 			c.transform.localScale = new Vector3(scales[i], scales[i], 1);
 			c.AddComponent<SpriteRenderer>().sprite = sprite(gameWeaponNames[i] + "Cannon");
@@ -347,7 +347,7 @@ public static partial class Scenes {
 		mesh.color = Color.yellow;
 		coin.AddComponent<GetCoinGizmo>();
 
-		for (int i = 0; i < 12; i++) {
+		for (int i = 0; i < GameData.numEnemies; i++) {
 			string name = gameZombieName(i) + "ZombieIcon";
 			Engine.Prefab(name).AddComponent<SpriteRenderer>().sprite = sprite(name);
 		}

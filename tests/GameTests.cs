@@ -143,7 +143,7 @@ public class GameTests {
 	[Fact]
 	public void EachWeaponShootsAsAttachedAndHitZombiesDieWithACoin() {
 		play(() => {
-			for (int w = 1; w < 6; w++) {
+			for (int w = 1; w < GameData.numWeapons; w++) {
 				GameData.buyWeapon(w);
 			}
 			GameData.buyProperty(5, 1);
@@ -173,7 +173,7 @@ public class GameTests {
 		// Shotgun shells, uzi, rocket splash, crossbow arrows and the flame.
 		string[] shots = { "", "PistolBullet(Clone)", "PistolBullet(Clone)", "RocketExplosion(Clone)", "CrossbowArrow(Clone)", "FlameColliderPrefab(Clone)" };
 		int[] atOnce = { 0, 3, 1, 1, 1, 5 };
-		for (int w = 1; w < 6; w++) {
+		for (int w = 1; w < GameData.numWeapons; w++) {
 			master().changeWeapon(w);
 			Engine.Wait(0.5f);
 			// Near the house: the flame reaches a metre and a half.
@@ -524,7 +524,7 @@ public class GameTests {
 		// Wave 10: 5 + 4 weak, 2 + 2 big, 2 + 1 spitters, 2 exploders, 3 of the new kind.
 		int[] expect = { 9, 4, 3, 2, 3, 0, 0, 0, 0, 0, 0, 0 };
 		GameMaster gm = master();
-		for (int i = 0; i < 12; i++) {
+		for (int i = 0; i < GameData.numEnemies; i++) {
 			Assert.Equal(expect[i], gm.spawners[i].GetComponent<Spawner>().zombiesLeft);
 		}
 		Assert.Equal("21", World.Text("LeftText"));

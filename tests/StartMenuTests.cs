@@ -99,7 +99,7 @@ public class StartMenuTests {
 		World.Click("AllAnimator/Weapons/House");
 		Assert.False(active("AllAnimator/WeaponPrice"));
 		Assert.Equal("Base", World.Text("AllAnimator/WeaponName"));
-		for (int i = 0; i < 4; i++) {
+		for (int i = 0; i < GameData.numHouseProperties; i++) {
 			Assert.Equal(GameStrings.houseProperties[0, 0, i], World.Text(Props + i + "/Name"));
 			Assert.Equal(GameData.getHouseProperty(0, i).ToString("0.##"), World.Text(Props + i + "/Value"));
 			Assert.Equal(GameData.getHousePrice(0, i).ToString(), World.Text(Props + i + "/Price"));
