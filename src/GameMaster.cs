@@ -126,8 +126,8 @@ public class GameMaster : MonoBehaviour {
 		{
 			doubleMoney = true;
 			GameObject tagObject = Instantiate (rushTimePrefab) as GameObject;
-			GameObject number = tagObject.transform.Find ("RushTimeBar/MoneyText").gameObject;
-			number.GetComponent<TextScript> ().changeText(GameStrings.getMenu (15));
+			GameObject text = tagObject.transform.Find ("RushTimeBar/MoneyText").gameObject;
+			text.GetComponent<TextScript> ().changeText(GameStrings.getMenu (15));
 			if (!GameData.hasSeenRush) {
 				windowsToOpen.Enqueue("rushtime");
 				//se mostró la ventana de rush
@@ -624,55 +624,55 @@ public class GameMaster : MonoBehaviour {
 		GameObject window = Instantiate (endWindowPrefab, new Vector3(0f, 1f, -1.5f), Quaternion.identity) as GameObject;
 		StartCoroutine (window.GetComponent<Animation> ().Play ("OpenWindow", false, null));
 		window = pauseWindowInstance = window.transform.GetChild(0).gameObject;
-		GameObject number = window.transform.Find ("ZombiesVar").gameObject;
-		number.GetComponent<TextScript> ().changeText (enemiesKilled.ToString ());
-		number = window.transform.Find ("ZombiesText").gameObject;
-		number.GetComponent<TextScript> ().changeText (GameStrings.getMenu (11));
+		GameObject text = window.transform.Find ("ZombiesVar").gameObject;
+		text.GetComponent<TextScript> ().changeText (enemiesKilled.ToString ());
+		text = window.transform.Find ("ZombiesText").gameObject;
+		text.GetComponent<TextScript> ().changeText (GameStrings.getMenu (11));
 
-		number = window.transform.Find ("TimeVar").gameObject;
-		number.GetComponent<TextScript> ().changeText ((Time.time - startTime).ToString ("0") + "s");
-		number = window.transform.Find ("TimeText").gameObject;
-		number.GetComponent<TextScript> ().changeText (GameStrings.getMenu (12));
+		text = window.transform.Find ("TimeVar").gameObject;
+		text.GetComponent<TextScript> ().changeText ((Time.time - startTime).ToString ("0") + "s");
+		text = window.transform.Find ("TimeText").gameObject;
+		text.GetComponent<TextScript> ().changeText (GameStrings.getMenu (12));
 
-		number = window.transform.Find ("RushVar").gameObject;
+		text = window.transform.Find ("RushVar").gameObject;
 		// Games left until the next rush. With amountRush 5 and gameCounter 2, it is 5 - 3 = 2. A
 		// remainder of 0 gives amountRush itself, which is shown as 0.
 		int remVar=GameData.amountRush-((GameData.gameCounter+1)%GameData.amountRush);
 		if (remVar == GameData.amountRush) {
-			number.GetComponent<TextScript> ().changeText ("0");
+			text.GetComponent<TextScript> ().changeText ("0");
 		} else {
-			number.GetComponent<TextScript> ().changeText (remVar.ToString());
+			text.GetComponent<TextScript> ().changeText (remVar.ToString());
 		}
-		number = window.transform.Find ("RushText1").gameObject;
-		number.GetComponent<TextScript> ().changeText (GameStrings.getMenu (18));
-		number = window.transform.Find ("RushText2").gameObject;
-		number.GetComponent<TextScript> ().changeText (GameStrings.getMenu (19));
+		text = window.transform.Find ("RushText1").gameObject;
+		text.GetComponent<TextScript> ().changeText (GameStrings.getMenu (18));
+		text = window.transform.Find ("RushText2").gameObject;
+		text.GetComponent<TextScript> ().changeText (GameStrings.getMenu (19));
 
 		if (doubleMoney) {
 			window.transform.Find("MoneyText").gameObject.SetActive(false);
 			window.transform.Find("MoneyVar").gameObject.SetActive(false);
 
-			number = window.transform.Find ("RushMoneyText").gameObject;
-			number.GetComponent<TextScript> ().changeText (GameStrings.getMenu (4));
-			number = window.transform.Find ("RushMoneyVar").gameObject;
+			text = window.transform.Find ("RushMoneyText").gameObject;
+			text.GetComponent<TextScript> ().changeText (GameStrings.getMenu (4));
+			text = window.transform.Find ("RushMoneyVar").gameObject;
 			// In a rush round gameMoney already holds the doubled sum, so half of it is shown as
 			// the base amount; integer division drops an odd unit.
-			number.GetComponent<TextScript> ().changeText ("2x  " + (gameMoney/2).ToString());
-			number = window.transform.Find ("RushTotalText").gameObject;
-			number.GetComponent<TextScript> ().changeText (GameStrings.getMenu (30));
-			number = window.transform.Find ("RushTotalVar").gameObject;
-			number.GetComponent<TextScript> ().changeText (gameMoney.ToString());
-			number = window.transform.Find ("Description").gameObject;
+			text.GetComponent<TextScript> ().changeText ("2x  " + (gameMoney/2).ToString());
+			text = window.transform.Find ("RushTotalText").gameObject;
+			text.GetComponent<TextScript> ().changeText (GameStrings.getMenu (30));
+			text = window.transform.Find ("RushTotalVar").gameObject;
+			text.GetComponent<TextScript> ().changeText (gameMoney.ToString());
+			text = window.transform.Find ("Description").gameObject;
 		}else {
 			window.transform.Find("RushMoneyText").gameObject.SetActive(false);
 			window.transform.Find("RushMoneyVar").gameObject.SetActive(false);
 			window.transform.Find("RushTotalText").gameObject.SetActive(false);
 			window.transform.Find("RushTotalVar").gameObject.SetActive(false);
 
-			number = window.transform.Find ("MoneyText").gameObject;
-			number.GetComponent<TextScript> ().changeText (GameStrings.getMenu (4));
-			number = window.transform.Find ("MoneyVar").gameObject;
-			number.GetComponent<TextScript> ().changeText (gameMoney.ToString());
+			text = window.transform.Find ("MoneyText").gameObject;
+			text.GetComponent<TextScript> ().changeText (GameStrings.getMenu (4));
+			text = window.transform.Find ("MoneyVar").gameObject;
+			text.GetComponent<TextScript> ().changeText (gameMoney.ToString());
 		}
 
 			GameObject nextButton = window.transform.Find ("NextButton").gameObject;
@@ -681,13 +681,13 @@ public class GameMaster : MonoBehaviour {
 		// banner.
 		if (title == 0) {
 			window.transform.Find ("YouLost").gameObject.SetActive (false);
-			number = window.transform.Find ("Description").gameObject;
-			number.GetComponent<TextScript> ().changeText (string.Empty);
+			text = window.transform.Find ("Description").gameObject;
+			text.GetComponent<TextScript> ().changeText (string.Empty);
 		}
 		if (title == 1) {
 			window.transform.Find ("YouWon").gameObject.SetActive (false);
-			number = window.transform.Find ("Description").gameObject;
-			number.GetComponent<TextScript> ().changeText (string.Empty);
+			text = window.transform.Find ("Description").gameObject;
+			text.GetComponent<TextScript> ().changeText (string.Empty);
 		}
 	}
 
