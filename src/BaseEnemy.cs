@@ -168,11 +168,11 @@ public class BaseEnemy : MonoBehaviour {
 			if (health <= 0.001f) {
 				doSomethingAndDie();
 			} else {
-				Vector3 pos = new Vector3(greenBar.transform.localScale.x, greenBar.transform.localScale.y, greenBar.transform.localScale.z);
+				Vector3 scale = new Vector3(greenBar.transform.localScale.x, greenBar.transform.localScale.y, greenBar.transform.localScale.z);
 				// The green bar is scaled to the red bar's width times the remaining fraction. At
 				// 4 of 10 health it is 40% of the red width.
-				pos.x = Mathf.Lerp(0f, redBar.transform.localScale.x,(health/maxHealth));
-				greenBar.transform.localScale = pos;
+				scale.x = Mathf.Lerp(0f, redBar.transform.localScale.x,(health/maxHealth));
+				greenBar.transform.localScale = scale;
 				rigidbody2D.AddForce(dir*pushBack);
 				// Clearing touchingPlayer after a knockback stops an attack until a new collision
 				// enter.
